@@ -1,0 +1,7 @@
+using UnityEngine;
+
+namespace Ralsafen.Ikusei
+{public class ItemObject:MonoBehaviour {
+		public int index;
+	}
+}
