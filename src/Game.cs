@@ -150,7 +150,7 @@ public class Game : MonoBehaviour {
 		// Starts at 1, so the first key (type 1) stays in the intro state.
 		for (int i = 1;i < keys.Count;i++)
 		{
-			keys [i].state = KeyController.ACTIVE;
+			keys [i].state = KeyController.STATE_BEFORE_TAP;
 		}
 	}
 
@@ -182,7 +182,7 @@ public class Game : MonoBehaviour {
 	{
 		enabled = false;
 		for (int i = 0; i < stars.Count; i++)
-			stars [i].GetComponent<StarController> ().state = StarController.PAUSED;
+			stars [i].GetComponent<StarController> ().state = StarController.STATE_INACTIVE;
 		midiControl.SetPause (true);
 		midiControl.StartCoroutine ("InitMidi");
 		while (!midiControl.isReady)
@@ -192,7 +192,7 @@ public class Game : MonoBehaviour {
 		midiControl.SetPause (false);
 		enabled = true;
 		for (int i = 0; i < stars.Count; i++)
-			stars [i].GetComponent<StarController> ().state = StarController.ACTIVE;
+			stars [i].GetComponent<StarController> ().state = StarController.STATE_ACTIVE;
 	}
 
 	public void OnApplicationPause(bool pauseStatus)
@@ -285,7 +285,7 @@ public class Game : MonoBehaviour {
 				speed = Mathf.Clamp(speed - SPEED_INCREASE, SPEED_LIMIT, 50f);
 				scoreControl.UpdateLoop(1, false);
 			}
-			AddKey (KeyController.TYPE_DEFAULT, keyPool);
+			AddKey (KeyController.KEY_TYPE_NORMAL, keyPool);
 			MaybeAddCoin ();
 		}
 		for (int i = 0; i < keys.Count; i++)
@@ -298,7 +298,7 @@ public class Game : MonoBehaviour {
 	public int GetNextKeyIndex() {
 		for (int i = 0; i < keys.Count; i++)
 		{
-			if (keys[i].type == KeyController.TYPE_DEFAULT && keys[i].state == KeyController.ACTIVE)
+			if (keys[i].type == KeyController.KEY_TYPE_NORMAL && keys[i].state == KeyController.STATE_BEFORE_TAP)
 			{
 				return keys[i].chordIndex;
 			}
@@ -324,7 +324,7 @@ public class Game : MonoBehaviour {
 	{
 		state = STATE_GAME_OVER;
 		for (int i = 0; i < keys.Count; i++)
-			keys [i].state = KeyController.STATE_GAME_OVER;
+			keys [i].state = KeyController.STATE_REVERSE;
 		midiControl.Mute ();
 		MonoSingleton<SEManager>.instance.Play (SEType.tin1);
 		yield return new WaitForSeconds (1.5f);
@@ -358,7 +358,7 @@ public class Game : MonoBehaviour {
 		if (keyIndex >= 29 &&
 			(!keys [keys.Count - 1].canHold) &&
 			Random.Range(0, 6) == 2)
-			AddKey (KeyController.TYPE_COIN, keyCoinPool);
+			AddKey (KeyController.KEY_TYPE_COIN, keyCoinPool);
 	}
 
 	/// <summary>

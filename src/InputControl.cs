@@ -60,7 +60,7 @@ public class InputControl
             }
 
             // A miss only counts while the game is running.
-            if (result == KeyController.Collision.miss && game.state == Game.STATE_RUNNING)
+            if (result == KeyController.Collision.miss && game.state == Game.STATE_PLAY)
             {
                 game.CheckForMissTouch(touchPoint);
             }

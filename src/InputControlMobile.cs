@@ -28,7 +28,7 @@ public class InputControlMobile : InputControl
         {
             if (myTouches[i].phase == TouchPhase.Began)
             {
-                if (UpdateScreenTouch(myTouches[i]) == KeyController.Collision.miss && game.state == Game.STATE_RUNNING)
+                if (UpdateScreenTouch(myTouches[i]) == KeyController.Collision.miss && game.state == Game.STATE_PLAY)
                 {
                     game.CheckForMissTouch(GetScreenTouch(myTouches[i]));
                     // Only the first missed touch per frame is reported.

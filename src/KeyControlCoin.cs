@@ -81,8 +81,8 @@ public class KeyControlCoin : KeyController {
 
 	protected override void OnCollision() {
 		//アイテムの場合はこんな感じ
-		state = STATE_COLLIDED;
-		SetKeyAnimation (KeyAnimationType.get);
+		state = STATE_AFTER_TAP;
+		SetKeyAnimation (KEY_ANIMATION_STATE_DEAD);
 		UpdateKeyParts (transform.position);
 	}
 
@@ -92,13 +92,13 @@ public class KeyControlCoin : KeyController {
 			//キーは流れてくるが、演奏するわけではない
 			case 0:
 				//到達したら消える
-				if (state == ACTIVE)
+				if (state == STATE_BEFORE_TAP)
 				{
 					if (keyTop.transform.position.y + topArea.height * 0.5f < Game.screenArea.y)
 						RemoveKey ();
 				}
 				//到達したら光って消える
-				if (state == STATE_COLLIDED)
+				if (state == STATE_AFTER_TAP)
 				{
 					if (keyTop.transform.position.y + topAreaHalf.height < Game.screenArea.y)
 						RemoveKey ();
@@ -107,13 +107,13 @@ public class KeyControlCoin : KeyController {
 			//update()→ここ→gameのCollision判定で変わる
 			//画面に到達したら自動的に光って消える
 			case 2:
-				if (state == ACTIVE)
+				if (state == STATE_BEFORE_TAP)
 				{
 					// In autoplay, a coin is collected when it reaches the bottom edge.
 					if (keyBottom.transform.position.y - topAreaHalf.height < Game.screenArea.y)
 						OnCollision ();
 				}
-				else if (state == STATE_COLLIDED)
+				else if (state == STATE_AFTER_TAP)
 				{
 					if (keyTop.transform.position.y + topAreaHalf.height < Game.screenArea.y)
 						RemoveKey ();
@@ -124,7 +124,7 @@ public class KeyControlCoin : KeyController {
 
 
 	protected override void RemoveKey () {
-		state = OFF;
+		state = STATE_HIDDEN;
 		SetEnable (false);
 		game.RemoveKeyCoin (this);
 		// Parked off screen at (h,h,h) for reuse from the pool.

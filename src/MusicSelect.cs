@@ -171,7 +171,7 @@ public class MusicSelect : SingletonMonoBehaviour<MusicSelect> {
 			sound.type = SEType.switch1;
 			sound.ClickCallback ();
 		}
-		freePlay = (MidiManager.state == MidiManager.MIDI_PLAY || Game.debug)? true : freePlay;
+		freePlay = (MidiManager.state == MidiManager.STATE_AUTO_PLAY || Game.debug)? true : freePlay;
 		if (!freePlay) {
 			int heart = SongDataManager.GetMusicInfo ().heart;
 			if (Header.Instance.Heart < heart) {

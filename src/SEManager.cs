@@ -45,6 +45,9 @@ public class SEManager : MonoSingleton<SEManager> {
 			{ SEType.tickle1 , new AudioClipInfo("tickle1") },
 			{ SEType.tin1 , new AudioClipInfo("tin1") },
 			{ SEType.trumpet1 , new AudioClipInfo("trumpet1") },
+			{ SEType.Result , new AudioClipInfo("Result") },
+			{ SEType.EFFECT_003 , new AudioClipInfo("EFFECT_003") },
+			{ SEType.EFFECT_008 , new AudioClipInfo("EFFECT_008") },
 		};
 	}
 

@@ -34,8 +34,8 @@ public class ServerConnectionManager : MonoSingleton<ServerConnectionManager> {
 	private static string app_secret = "YOUR_APP_SECRET";
 	private static string signature_method = "HMAC-SHA256";
 
-	private static string prm_key = "YOUR_AES_KEY";
-	private static string prm_iv = "YOUR_AES_IV";
+	private static string prm_key = "DEV-ONLY-AES-KEY-012345678901234";
+	private static string prm_iv = "DEV-ONLY-AES-IV!";
 	private static Dictionary<string, int> eb;
 	private static Dictionary<string, int> ec;
 
@@ -166,7 +166,7 @@ public class ServerConnectionManager : MonoSingleton<ServerConnectionManager> {
 		string url = base_url + controller.url;
 		byte[] form_data = null;
 
-		if ( controller.type == Method.GET ) {
+		if ( controller.type == ServiceType.GET ) {
 			string operators = "?";
 			var jobj = JsonConvert.DeserializeObject<JObject> ( controller.request_json );
 			foreach ( var pi in jobj.Properties () ) {

@@ -6,7 +6,6 @@ using System;
 using Store;
 using UnityEngine.Advertisements;
 using Ralsafen.Data.Model.Master;
-using P31.RestKit;
 using Ralsafen.Ikusei;
 
 public class ShopController : MonoBehaviour {

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using Ralsafen.Data.Model.User;
 using Ralsafen.Data.Model.Master;
 using Ralsafen.Ikusei.Dialog;
-using Ralsafen.Data.Store;
 
 namespace Ralsafen
 {

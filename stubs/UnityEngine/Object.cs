@@ -53,6 +53,7 @@ namespace UnityEngine {
 		internal readonly List<Component> components = new List<Component>();
 		internal bool activeSelfFlag = true, keepOnLoad, destroyPending;
 		public Transform transform { get; private set; }
+		public GameObject gameObject { get { return this; } }
 
 		public GameObject() : this("New Game Object") {}
 		public GameObject(string name) {
@@ -209,7 +210,7 @@ namespace UnityEngine {
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return allowCollection && IsSerializable(t.GetGenericArguments()[0], false);
 			if (t.Namespace == "UnityEngine" && (t.IsValueType || t == typeof(AnimationCurve))) return true;
 			return t.IsDefined(typeof(SerializableAttribute), false) && !t.IsAbstract && !typeof(Delegate).IsAssignableFrom(t)
-				&& t.Namespace != null && !t.Namespace.StartsWith("System");
+				&& (t.Namespace == null || !t.Namespace.StartsWith("System"));
 		}
 
 		static object CopyValue(object v, Dictionary<Object, Object> map, int depth) {

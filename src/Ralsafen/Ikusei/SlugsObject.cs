@@ -306,7 +306,7 @@ namespace Ralsafen.Ikusei
                 {
                     // Each eaten mushroom icon is drawn at a quarter of its pixel-perfect size.
                     float scale = 1.0f / 4.0f;
-                    var name = Dialog.Zukan.SpriteName(have.Id);
+                    var name = Zukan.SpriteName(have.Id);
                     var window = NGUITools.AddChild(obj, SingletonMonoBehaviour<IkuseiControl>.Instance.SlugsWindowPrefab);
                     var sprite = window.GetComponent<UISprite>();
                     sprite.name = name;

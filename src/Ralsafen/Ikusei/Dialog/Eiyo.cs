@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Ralsafen.Ikusei;
-using Ralsafen.Data.Model.Common;
 using Ralsafen.Data.Model.Master;
 using Ralsafen.Data.Model.User;
 using UnityEngine;

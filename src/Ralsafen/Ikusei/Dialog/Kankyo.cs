@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Ralsafen.Ikusei;
-using Ralsafen.Data.Model.Common;
 using Ralsafen.Data.Model.Master;
 using Ralsafen.Data.Model.User;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Ralsafen.Data.Model.Common;
 using Ralsafen.Data.Model.Master;
 
 namespace Ralsafen.Ikusei.Dialog

@@ -1,0 +1,11 @@
+namespace Ralsafen.Connection
+{
+	/// <summary>
+	/// HTTP method of a request.
+	/// </summary>
+	public enum ServiceType
+	{
+		GET,
+		POST
+	}
+}
