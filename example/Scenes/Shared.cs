@@ -40,7 +40,7 @@ static partial class Scenes {
 		Label("Label", window.transform, "", 0, 60);
 		var row = Obj("Buttons", window.transform, 0, -100).AddComponent<UIGrid>();
 		row.pivot = UIWidget.Pivot.Center;
-		Button("Button", row.transform, dialog, "OnClose");
+		Button("Button", row.transform, dialog, "OnClose").gameObject.AddComponent<ButtonObject>();
 		return dialog;
 	}
 
