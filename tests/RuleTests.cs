@@ -41,7 +41,7 @@ public class RuleTests {
 		Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, music.Select(m => m.id));
 		Assert.Equal(new[] { 0, 1, 2 }, music.Where(m => m.is_free).Select(m => m.id));
 		Assert.All(M.Shimeji.Data.Select((s, i) => (s, i)), p => Assert.Equal(p.i + 1, p.s.id));
-		Assert.All(M.Eiyo.Data.Select((e, i) => (e, i)), p => Assert.Equal(p.i, p.e.id));
+		Assert.All(M.Eiyo.Data.Select((e, i) => (e, i)), p => Assert.Equal(p.i + 1, p.e.id));
 		Assert.Equal(1, M.Kankyo.Data[0].id);
 		Assert.NotEmpty(M.Kinsho.Data);
 		// Song products name the song their subid points at; "\n" cells become line breaks.

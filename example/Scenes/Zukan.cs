@@ -8,6 +8,10 @@ using static Build;
 static partial class Scenes {
 	static void IkuseiZukan() {
 		IkuseiScreen();
+		// One layout unit a world unit, so `show` tells where each page sits (at 270 480 when centred).
+		var camera = Obj("Main Camera");
+		camera.transform.position = new Vector3(0, 0, -10);
+		camera.AddComponent<Camera>().orthographicSize = 480;
 		var view = Obj("Zukan");
 		view.AddComponent<UIPanel>();
 		view.AddComponent<UIScrollView>();
@@ -27,10 +31,11 @@ static partial class Scenes {
 		Set(zukan, "BG", new Texture2D(540, 960) { name = "zukan_bg" });
 		Set(zukan, "DetailWindow", DetailWindow());
 		Set(zukan, "ItemPrefab", Cell());
-		// A page: the background texture and the grid of its cells.
+		// A page: the background texture (with a blank sprite that shows where it is) and the grid of its cells.
 		var page = Prefab("Page").AddComponent<UITexture>();
 		page.width = 540;
 		page.height = 960;
+		SpriteObj(page.gameObject, Sprite("page", 5.4f, 9.6f));
 		Obj("Grid", page.transform).AddComponent<UIGrid>().cellWidth = 130;
 		Set(zukan, "InnerGridPrefab", page.gameObject);
 		Set(zukan, "InnerCount", 4);
