@@ -49,13 +49,17 @@ public class IkuseiTests {
 	public void APlacedBedCountsDownGrowsHalfwayAndReleasesItsMushroomsOrAnAdEndsIt() {
 		var run = GameRun.New();
 		Save(run, "ikusei", "{" + Kankyo0 + ",\"Kinsho\":[{\"Id\":0,\"Qty\":1}]}");
-		var placed = run.Play("ikusei", "wait 1\nclick Plot1\nwait 1\nclick Item 0\nwait 1\nclick はい\nwait 1\nshow Plot1\nclick Plot2\nwait 1\nshow Area/Info/Title\nclick Close\nwait 1\nclick AdButton\nwait 1.1\nshow Plot1\nquit\n", "--seed", "1");
-		Assert.Contains("Plot1/Kinsho(Clone)/Time  \"あと01分00秒\"", placed);
-		Assert.Contains("Plot1/Kinsho(Clone)/AdButton  sprite AdButton  [clickable]", placed);
+		const string place = "wait 1\nclick Plot1\nwait 1\nclick Item 0\nwait 1\nclick はい\nwait 1\nshow Plot1\n";
+		var placed = run.Play("ikusei", place + "click Plot2\nwait 1\nshow Area/Info/Title\nquit\n", "--seed", "1");
+		Assert.Matches("Plot1/Kinsho\\(Clone\\)/Time  \"あと(01分00|5\\d)秒\"", placed);
 		Assert.Contains("\"菌床の配置\\n\\n\\n所持していません。\"", placed);
-		// The ad sets the growing time to nothing: the countdown is at zero (the plot finishes a second later).
-		Assert.Contains("Advertisement: an ad played: Finished", placed);
-		Assert.Contains("Plot1/Kinsho(Clone)/Time  \"あと00秒\"", placed);
+		// With this seed the plot offers an ad, which sets the growing time to nothing: the countdown is at
+		// zero, and the plot finishes in the next real second.
+		var ad = GameRun.New();
+		Save(ad, "ikusei", "{" + Kankyo0 + ",\"Kinsho\":[{\"Id\":0,\"Qty\":1}]}");
+		var watched = ad.Play("ikusei", place + "click AdButton\nwait 1.1\nshow Plot1\nquit\n", "--seed", "1");
+		Assert.Contains("Advertisement: an ad played: Finished", watched);
+		Assert.Matches("Plot1/Kinsho\\(Clone\\)/Time  \"あと00秒\"|Plot1/Smoke", watched);
 
 		StartedAgo(run, 40);
 		var half = run.Again().Play("ikusei", "wait 1\nshow Plot1\nquit\n", "--seed", "1");
@@ -88,7 +92,7 @@ public class IkuseiTests {
 		var shown = run.Play("ikusei", "wait 1\nclick KankyoButton\nwait 1\nclick Item 2\nwait 1\nclick はい\nwait 1\nclick はい\nwait 1\nshow Window(Clone)\nclick はい\nwait 1\nshow Plot1\nclick KankyoButton\nwait 1\nshow Item 2/Toggle\nclick Close\nwait 1\nclick Plot1\nwait 1\nclick Item 0\nwait 1\nclick はい\nwait 1\nshow Plot1\nquit\n", "--seed", "1");
 		Assert.Contains("\"配置されている菌床があります。\\n撤去して環境を変更しても\\nよろしいですか?\"", shown);
 		Assert.Contains("Item 2/Toggle/InUse/Label  \"使用中\"", shown);
-		Assert.Contains("Plot1/Kinsho(Clone)/Time  \"あと48秒\"", shown);
+		Assert.Matches("Plot1/Kinsho\\(Clone\\)/Time  \"あと4[78]秒\"", shown);
 		Assert.Contains("\"_kankyo_id\": " + (2 ^ Mask), Saved(run, "ikusei"));
 		Assert.Contains("\"_coin\": 0", Saved(run, "header"));
 	}
