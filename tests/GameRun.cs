@@ -29,8 +29,10 @@ sealed class GameRun : AssemblyLoadContext {
 		return this;
 	}
 
-	/// <summary>Starts SCENE with the options and the data folder, types the commands, and returns what it printed.</summary>
-	public string Play(string scene, string commands, params string[] options) {
+	/// <summary>Starts SCENE with the options and the data folder, types the commands, and returns what it printed;
+	/// a run plays once.</summary>
+	public string Play(string scene, string commands, params string[] options) { return Play(scene, new StringReader(commands), options); }
+	public string Play(string scene, TextReader commands, params string[] options) {
 		var program = LoadFromAssemblyName(new AssemblyName("example")).GetType("Program", true);
 		var args = new string[options.Length + 3];
 		args[0] = scene;
@@ -40,8 +42,8 @@ sealed class GameRun : AssemblyLoadContext {
 		var output = new StringWriter();
 		var console = Console.Out;
 		Console.SetOut(output);
-		try { program.GetMethod("Run").Invoke(null, new object[] { args, new StringReader(commands) }); }
-		finally { Console.SetOut(console); }
+		try { program.GetMethod("Run").Invoke(null, new object[] { args, commands }); }
+		finally { Console.SetOut(console); Unload(); }
 		return output.ToString();
 	}
 

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Net;
 using System.Net.Sockets;
 using Xunit;
@@ -19,7 +18,8 @@ public class TitleTests {
 	}
 
 	// Plays with http_proxy pointing at the port, as the player's network would.
-	static string Play(GameRun run, int port, string commands) {
+	static string Play(GameRun run, int port, string commands) { return Play(run, port, new StringReader(commands)); }
+	static string Play(GameRun run, int port, TextReader commands) {
 		var proxy = Environment.GetEnvironmentVariable("http_proxy");
 		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
 		try { return run.Play("title", commands); }
@@ -44,23 +44,11 @@ public class TitleTests {
 		}
 	}
 
-	// As GameRun.Play, with the server coming up in the middle of the commands.
+	// Plays with the server coming up in the middle of the commands.
 	static string PlayThenServe(GameRun run, int port, string commands) {
-		var proxy = Environment.GetEnvironmentVariable("http_proxy");
-		var console = Console.Out;
-		var output = new StringWriter();
 		var input = new Commands(commands, port);
-		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
-		Console.SetOut(output);
-		try {
-			var program = run.LoadFromAssemblyName(new AssemblyName("example")).GetType("Program", true);
-			program.GetMethod("Run").Invoke(null, new object[] { new[] { "title", "--data", run.Data }, input });
-		} finally {
-			Console.SetOut(console);
-			Environment.SetEnvironmentVariable("http_proxy", proxy);
-			input.Server?.Dispose();
-		}
-		return output.ToString();
+		try { return Play(run, port, input); }
+		finally { input.Server?.Dispose(); }
 	}
 
 	static string Prefs(GameRun run) { return File.ReadAllText(Path.Combine(run.Data, "playerprefs.json")); }
