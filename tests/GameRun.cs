@@ -47,6 +47,11 @@ sealed class GameRun : AssemblyLoadContext {
 		return output.ToString();
 	}
 
+	/// <summary>Writes a saved file of the data folder (key.json), as an earlier launch would have.</summary>
+	public void Save(string key, string json) { File.WriteAllText(Path.Combine(Data, key + ".json"), json); }
+	/// <summary>A saved file of the data folder (key.json).</summary>
+	public string Saved(string key) { return File.ReadAllText(Path.Combine(Data, key + ".json")); }
+
 	/// <summary>A new run, in a fresh load context, on the same data folder.</summary>
 	public GameRun Again() { return new GameRun(Data); }
 }

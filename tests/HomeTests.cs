@@ -7,7 +7,7 @@ public class HomeTests {
 	// A first launch with that many hearts.
 	static GameRun WithHearts(int hearts) {
 		var run = GameRun.New();
-		File.WriteAllText(Path.Combine(run.Data, "header.json"), "{\"_coin\":0,\"_heart\":" + hearts + "}");
+		run.Save("header", "{\"_coin\":0,\"_heart\":" + hearts + "}");
 		return run;
 	}
 
@@ -43,7 +43,7 @@ public class HomeTests {
 		// The second costs one: spent, the rhythm game starts.
 		Assert.Contains("> click Left\n> show Hearts\nUI Root/MusicSelect/Hearts  \"1\"", output);
 		Assert.Contains("StartKey(Clone)", output);
-		Assert.Contains("\"_heart\": 0", File.ReadAllText(Path.Combine(run.Data, "header.json")));
+		Assert.Contains("\"_heart\": 0", run.Saved("header"));
 	}
 
 	[Fact]
@@ -64,7 +64,7 @@ public class HomeTests {
 		Assert.Contains("Window/Label  \"このアイテムは購入済みです\\n無料で再入手しました\"", output);
 		Assert.Contains("UI Root/MusicSelect/ScrollView/Grid/3  sprite cd_3", output);
 		Assert.DoesNotContain("Shop/Song3", output);
-		Assert.Matches(@"\[\s*0,\s*1,\s*2,\s*3\s*\]", File.ReadAllText(Path.Combine(run.Data, "own_music.json")));
+		Assert.Matches(@"\[\s*0,\s*1,\s*2,\s*3\s*\]", run.Saved("own_music"));
 		Assert.Contains("Grid/3", run.Again().Play("home", "wait 1\nshow Grid\nquit\n"));
 	}
 
@@ -74,7 +74,7 @@ public class HomeTests {
 		var output = run.Play("home", "wait 1\nclick Ad\nwait 0.5\nshow\nquit\n");
 		Assert.Contains("Window/Label  \"今日の報酬を受け取りました。\"", output);
 		Assert.DoesNotContain("AdItem", output.Substring(output.IndexOf("> click Ad")));
-		Assert.Contains("\"_heart\": 1", File.ReadAllText(Path.Combine(run.Data, "header.json")));
+		Assert.Contains("\"_heart\": 1", run.Saved("header"));
 		Assert.DoesNotContain("AdItem", run.Again().Play("home", "wait 1\nshow Shop\nquit\n"));
 	}
 

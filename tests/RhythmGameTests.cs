@@ -76,7 +76,7 @@ public class RhythmGameTests {
 		var played = run.Again().Play("otoge-", Start + TapAwaited(first) + "wait 0.2\nshow\nquit\n", "--seed", "1");
 		var output = run.Again().Play("otoge-", Start + TapAwaited(first) + "wait 0.2\n" + TapAwaited(played) + "wait 0.3\ntap 473 900\nwait 2.5\nshow Finish\nquit\n", "--seed", "1");
 		Assert.Contains("Finish/Coins  \"1\"", output);
-		Assert.Contains("\"_coin\": 1", File.ReadAllText(Path.Combine(run.Data, "header.json")));
+		Assert.Contains("\"_coin\": 1", run.Saved("header"));
 	}
 
 	[Fact]
@@ -87,7 +87,7 @@ public class RhythmGameTests {
 		Assert.Contains("\"ハートが足りません。\\nしめじを育成してハートをゲットしよう！\"", output);
 		Assert.Contains("[OpenURL] https://twitter.com/intent/tweet?text=", output);
 		Assert.Contains("\"今日の報酬を受け取りました。\"", output);
-		Assert.Contains("\"_heart\": 1", File.ReadAllText(Path.Combine(run.Data, "header.json")));
+		Assert.Contains("\"_heart\": 1", run.Saved("header"));
 		Assert.Matches(@"> show Game\s+Game", output);
 	}
 }

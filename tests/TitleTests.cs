@@ -51,8 +51,6 @@ public class TitleTests {
 		finally { input.Server?.Dispose(); }
 	}
 
-	static string Prefs(GameRun run) { return File.ReadAllText(Path.Combine(run.Data, "playerprefs.json")); }
-
 	[Fact]
 	public void FirstRunRegistersSavesTheUserAndGreetsOnTheBirthday() {
 		int port = FreePort();
@@ -62,8 +60,8 @@ public class TitleTests {
 			Assert.Contains("DialogControl/RegistDialog(Clone)/Birthday", shown);
 			Assert.Contains(Greeting, shown);
 		}
-		Assert.Matches("\"PROD_USER_ID\": 1", Prefs(run));
-		Assert.Matches("\"PROD_USER_TOKEN\": \"[0-9a-f]{32}\"", Prefs(run));
+		Assert.Matches("\"PROD_USER_ID\": 1", run.Saved("playerprefs"));
+		Assert.Matches("\"PROD_USER_TOKEN\": \"[0-9a-f]{32}\"", run.Saved("playerprefs"));
 	}
 
 	[Fact]
@@ -72,12 +70,12 @@ public class TitleTests {
 		var run = GameRun.New();
 		using (GameServerHost.Start(port)) {
 			Register(run, port);
-			string prefs = Prefs(run);
+			string prefs = run.Saved("playerprefs");
 			string shown = Play(run.Again(), port, "wait 1\nshow\nquit\n");
 			Assert.DoesNotContain("RegistDialog(Clone)", shown);
 			Assert.Contains(Greeting, shown); // the login's answer: a birthday today
 			Assert.Contains("ConnectionWindow/ErrorWindow  alpha 0", shown);
-			Assert.Equal(prefs, Prefs(run));
+			Assert.Equal(prefs, run.Saved("playerprefs"));
 		}
 	}
 
