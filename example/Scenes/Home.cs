@@ -29,8 +29,7 @@ static partial class Scenes {
 		HomeShop(root.transform, music);
 
 		Obj("StoreInit").AddComponent<StoreInit>();
-		// Made by the first scene that needs it; it keeps itself across scenes once started.
-		if (Object.FindObjectOfType(typeof(Store.StoreManager)) == null) Obj("StoreManager").AddComponent<Store.StoreManager>();
+		KeepStore();
 		Dialogs();
 		Fade();
 	}

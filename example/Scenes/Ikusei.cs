@@ -44,18 +44,13 @@ static partial class Scenes {
 
 		Dialogs();
 		Fade();
-		IkuseiStore();
+		KeepStore();
 	}
 
 	/// <summary>The widget the layout fits to the screen (960 high, width by the aspect).</summary>
 	static void IkuseiScreen() {
 		var root = Widget<UIWidget>("UI Root", null, 540, 960);
 		root.gameObject.AddComponent<ScreenSize>();
-	}
-
-	/// <summary>The store, made by the first scene that needs it and kept across scenes.</summary>
-	static void IkuseiStore() {
-		if (Object.FindObjectOfType(typeof(Store.StoreManager)) == null) Obj("StoreManager").AddComponent<Store.StoreManager>();
 	}
 
 	/// <summary>A template sprite under the inactive prefab holder.</summary>

@@ -23,6 +23,11 @@ static partial class Scenes {
 		black.gameObject.AddComponent<FadeManager>();
 	}
 
+	/// <summary>The store, made by the first scene that needs it; it keeps itself across scenes once started.</summary>
+	static void KeepStore() {
+		if (Object.FindObjectOfType(typeof(Store.StoreManager)) == null) Obj("StoreManager").AddComponent<Store.StoreManager>();
+	}
+
 	static DialogControl Dialogs() {
 		var control = Obj("DialogControl").AddComponent<DialogControl>();
 		control.window = Window();
@@ -33,10 +38,8 @@ static partial class Scenes {
 	/// <summary>Mask (0), and the window (1) that slides in, with its label (0) and button row (1) whose
 	/// first child is the button template; a button closes its window.</summary>
 	static DialogObject Window() {
-		var root = Prefab("Window");
-		var dialog = root.AddComponent<DialogObject>();
-		Widget<UITexture>("Mask", root.transform, 540, 960);
-		var window = Panel("Window", root.transform, 440, 320);
+		UIWidget window;
+		var dialog = DialogTemplate("Window", "Window", 440, 320, out window);
 		Label("Label", window.transform, "", 0, 60);
 		var row = Obj("Buttons", window.transform, 0, -100).AddComponent<UIGrid>();
 		row.pivot = UIWidget.Pivot.Center;
@@ -47,10 +50,8 @@ static partial class Scenes {
 	/// <summary>Mask (0), and the info panel (1): title (0), scroll view with its grid (1), scroll bar (2),
 	/// close button; ItemPrefab is the list item the views fill.</summary>
 	static DialogObject ListDialog() {
-		var root = Prefab("Dialog");
-		var dialog = root.AddComponent<DialogObject>();
-		Widget<UITexture>("Mask", root.transform, 540, 960);
-		var info = Panel("Info", root.transform, 500, 820);
+		UIWidget info;
+		var dialog = DialogTemplate("Dialog", "Info", 500, 820, out info);
 		Label("Title", info.transform, "", 0, 360);
 		var view = Obj("ScrollView", info.transform);
 		view.AddComponent<UIPanel>();
@@ -62,13 +63,18 @@ static partial class Scenes {
 		return dialog;
 	}
 
-	static UIWidget Panel(string name, Transform parent, int width, int height) {
-		var panel = Widget<UIWidget>(name, parent, width, height);
+	/// <summary>A dialog template: the DialogObject on a root holding the mask (child 0) and the panel (child 1)
+	/// that slides in, as DialogObject.OnClose reads them.</summary>
+	static DialogObject DialogTemplate(string name, string panelName, int width, int height, out UIWidget panel) {
+		var root = Prefab(name);
+		var dialog = root.AddComponent<DialogObject>();
+		Widget<UITexture>("Mask", root.transform, 540, 960);
+		panel = Widget<UIWidget>(panelName, root.transform, width, height);
 		var slide = panel.gameObject.AddComponent<TweenPosition>();
 		slide.from = new Vector3(0, -1000);
 		slide.to = Vector3.zero;
 		slide.duration = 0.2f;
-		return panel;
+		return dialog;
 	}
 
 	/// <summary>Icon (child 0), the labels, and the toggle: price with its label and coin (0), the

@@ -64,14 +64,12 @@ static partial class Scenes {
 	/// <summary>Mask (0) and the window (1) with the name, description and right-hand text, and a close
 	/// button; the tapped cell's icon is copied into the window.</summary>
 	static GameObject DetailWindow() {
-		var root = Prefab("Detail");
-		var dialog = root.AddComponent<DialogObject>();
-		Widget<UITexture>("Mask", root.transform, 540, 960);
-		var window = Panel("Window", root.transform, 480, 640);
+		UIWidget window;
+		var dialog = DialogTemplate("Detail", "Window", 480, 640, out window);
 		Label("Title", window.transform, "", 0, 260);
 		Label("Description", window.transform, "", 0, -120);
 		Label("RightText", window.transform, "", 120, 60);
 		Button("閉じる", window.transform, dialog, "OnClose", 0, -270);
-		return root;
+		return dialog.gameObject;
 	}
 }
