@@ -14,7 +14,7 @@ namespace UnityEngine {
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		internal static int frame;
 		static bool building;
 		static string pendingScene;
@@ -183,7 +183,7 @@ namespace UnityEngine {
 		// ---- messages ----
 		/// <summary>A method of that name on the type or its bases, public or not; argCount -1 takes any.</summary>
 		internal static MethodInfo FindMethod(Type type, string name, int argCount) {
-			string key = type.FullName + "." + name + "/" + argCount;
+			var key = (type, name, argCount);
 			MethodInfo found;
 			if (methods.TryGetValue(key, out found)) return found;
 			for (var t = type; t != null && found == null && t != typeof(Component); t = t.BaseType)
