@@ -54,10 +54,12 @@ public class RhythmGameTests {
 
 	[Fact]
 	public void RecordModeGroupsTheSongsNotesIntoChordsAndPrintsTheChart() {
-		var output = GameRun.New().Play("otoge-", "wait 5\ngui Record Song\nquit\n", "--state", "playRecord", "--song", "Song2");
+		var output = GameRun.New().Play("otoge-", "wait 1\ngui Record Song\nquit\n", "--state", "playRecord", "--song", "Song2");
 		Assert.Contains("Song length: 74844 BPM: 246", output);
 		Assert.Contains("new List<int[]>(){new int[]{65,90,24,0,10240},new int[]{69,90,24,0,10240},new int[]{72,90,24,0,10240}}", output);
-		Assert.Contains("chords count 7", output);
+		// Pressed mid-song: the chord still sounding ends where the song was stopped.
+		Assert.Contains("new List<int[]>(){new int[]{62,90,24,32256,40448},new int[]{65,90,24,32256,40448},new int[]{69,90,24,32256,40448}}}", output);
+		Assert.Contains("chords count 4", output);
 	}
 
 	[Fact]

@@ -30,6 +30,8 @@ namespace CSharpSynth.Sequencer
 		readonly object gate = new object();
 		readonly int[] programs = new int[16];
 		List<SongEvent> song = new List<SongEvent>();
+		// The notes on and not yet off, as (channel, note).
+		readonly List<KeyValuePair<int, int>> sounding = new List<KeyValuePair<int, int>>();
 		int next;
 		bool playing;
 
@@ -130,15 +132,26 @@ namespace CSharpSynth.Sequencer
 			{
 				Array.Clear(programs, 0, programs.Length);
 				next = 0;
+				sounding.Clear();
 				SampleTime = 0;
 				playing = song.Count > 0;
 			}
 		}
 
+		// Ends each note still on, as a stopping sequencer does, then silences the synth.
 		public void Stop()
 		{
 			lock (gate)
+			{
 				playing = false;
+				foreach (KeyValuePair<int, int> on in sounding)
+				{
+					synth.NoteOff(on.Key, on.Value);
+					if (NoteOffEvent != null)
+						NoteOffEvent(on.Key, on.Value);
+				}
+				sounding.Clear();
+			}
 			synth.Stop();
 		}
 
@@ -155,12 +168,14 @@ namespace CSharpSynth.Sequencer
 						programs[e.channel] = e.value;
 					else if (e.kind == 1)
 					{
+						sounding.Remove(new KeyValuePair<int, int>(e.channel, e.note));
 						synth.NoteOff(e.channel, e.note);
 						if (NoteOffEvent != null)
 							NoteOffEvent(e.channel, e.note);
 					}
 					else
 					{
+						sounding.Add(new KeyValuePair<int, int>(e.channel, e.note));
 						synth.NoteOn(e.channel, e.note, e.value, programs[e.channel]);
 						if (NoteOnEvent != null)
 							NoteOnEvent(e.channel, e.note, e.value);
