@@ -55,6 +55,14 @@ public class HomeTests {
 		Assert.Contains("GoogleIAB.purchaseProduct com.example.song3 -> 1", output);
 		Assert.Contains("Warning: charging failure or cancellation: User canceled (1)", output);
 		Assert.DoesNotContain("Grid/3", output);
+		Assert.DoesNotContain("Filler", output);
+
+		// Nothing left for sale: blank fillers under the ad item, no song item.
+		var run = GameRun.New();
+		run.Save("shop_music", "[]");
+		var sold = run.Play("home", "wait 1\nshow Shop\nquit\n");
+		Assert.Contains("UI Root/Shop/Filler1  sprite shop_item\nUI Root/Shop/Filler2  sprite shop_item\nUI Root/Shop/AdItem", sold);
+		Assert.DoesNotContain("Shop/Song", sold);
 	}
 
 	[Fact]

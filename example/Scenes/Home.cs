@@ -72,11 +72,12 @@ static partial class Scenes {
 	}
 
 	/// <summary>An item per song id (its name, price and buy button handed the name label), the ad item
-	/// with its coin label, the quiz button and the quiz dialog template.</summary>
+	/// with its coin label, the quiz button and the quiz dialog template. Two blank items follow the songs:
+	/// SetUpItems shows the last two as fillers when fewer than three items are left.</summary>
 	static void HomeShop(Transform parent, MusicSelect music) {
 		var shop = Obj("Shop", parent, 0, -150).AddComponent<ShopController>();
 		shop.musicSelect = music;
-		shop.songObjects = new UISprite[6];
+		shop.songObjects = new UISprite[8];
 		for (int i = 0; i < 6; i++) {
 			var item = Image("Song" + i, shop.transform, "shop_item", 480, 110);
 			var name = Label("Name", item.transform, songNames[i], -60, 0);
@@ -84,6 +85,8 @@ static partial class Scenes {
 			Button("Buy", item.transform, shop, "OnBuySong", 180, 0).onClick[0].parameters[0].obj = name;
 			shop.songObjects[i] = item;
 		}
+		for (int i = 6; i < 8; i++)
+			shop.songObjects[i] = Image("Filler" + (i - 5), shop.transform, "shop_item", 480, 110);
 		shop.addCoinObject = Image("AdItem", shop.transform, "shop_item", 480, 110).gameObject;
 		shop.coinsLabel = Label("Coins", shop.addCoinObject.transform, "", 100, 0);
 		Button("Ad", shop.addCoinObject.transform, shop, "OnAdds", 180, 0);
