@@ -145,14 +145,17 @@ namespace CSharpSynth.Sequencer
 			{
 				playing = false;
 				foreach (KeyValuePair<int, int> on in sounding)
-				{
-					synth.NoteOff(on.Key, on.Value);
-					if (NoteOffEvent != null)
-						NoteOffEvent(on.Key, on.Value);
-				}
+					NoteOff(on.Key, on.Value);
 				sounding.Clear();
 			}
 			synth.Stop();
+		}
+
+		void NoteOff(int channel, int note)
+		{
+			synth.NoteOff(channel, note);
+			if (NoteOffEvent != null)
+				NoteOffEvent(channel, note);
 		}
 
 		// Called by the synth before it renders the next samples.
@@ -169,9 +172,7 @@ namespace CSharpSynth.Sequencer
 					else if (e.kind == 1)
 					{
 						sounding.Remove(new KeyValuePair<int, int>(e.channel, e.note));
-						synth.NoteOff(e.channel, e.note);
-						if (NoteOffEvent != null)
-							NoteOffEvent(e.channel, e.note);
+						NoteOff(e.channel, e.note);
 					}
 					else
 					{
