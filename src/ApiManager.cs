@@ -67,6 +67,11 @@ public class ApiManager : MonoSingleton<ApiManager>
 	
 	void LoginCallback(Ralsafen.Connection.Model.Common.ResponseCommon<Ralsafen.Connection.Controller.ApiStartupLogin.Response> r)
 	{
+		if(r.status != 0)
+		{
+			ServerConnectionManager.instance.Error(r.status, r.message);
+			return;
+		}
 		isComplete = true;
 		
 		if(r.data.is_birthday)
@@ -83,10 +88,15 @@ public class ApiManager : MonoSingleton<ApiManager>
 	
 	/// <summary>
 	/// Endpoints and store links are set first, then ads are initialized, and only then does
-	/// register or login start.
+	/// register or login start. An error status shows the error and stops there.
 	/// </summary>
 	void SelectServerCallback(Ralsafen.Connection.Model.Common.ResponseCommon<Ralsafen.Connection.Controller.ApiStartupSelectServer.Response> r)
 	{
+		if(r.status != 0)
+		{
+			ServerConnectionManager.instance.Error(r.status, r.message);
+			return;
+		}
 		ServerConnectionManager.base_url	= r.data.url_base;
 		KiyakuScript.BASE_URL 	= r.data.web_base;
 		TwitterScript.GooglePlay 	= r.data.android;

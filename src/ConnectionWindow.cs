@@ -24,10 +24,12 @@ public class ConnectionWindow : SingletonMonoBehaviour<ConnectionWindow> {
 			return connectionLabel.text;
 		}
 		set {
+			// The mask is counted once while the text shows, however often the text changes.
+			bool shown = !string.IsNullOrEmpty ( connectionLabel.text );
 			connectionLabel.text = value;
 			if ( string.IsNullOrEmpty ( value ) ) {
-				HideMask ();
-			} else {
+				if ( shown ) HideMask ();
+			} else if ( !shown ) {
 				ShowMask ();
 			}
 		}
@@ -42,12 +44,13 @@ public class ConnectionWindow : SingletonMonoBehaviour<ConnectionWindow> {
 			return _connectionWindowLabel.text;
 		}
 		set {
+			bool shown = !string.IsNullOrEmpty ( _connectionWindowLabel.text );
 			_connectionWindowLabel.text = value;
 			if ( string.IsNullOrEmpty ( value ) ) {
-				HideMask ();
+				if ( shown ) HideMask ();
 				_connectionWindow.alpha = 0;
 			} else {
-				ShowMask ();
+				if ( !shown ) ShowMask ();
 				_connectionWindow.alpha = 1;
 			}
 		}

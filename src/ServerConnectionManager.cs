@@ -290,6 +290,7 @@ public class ServerConnectionManager : MonoSingleton<ServerConnectionManager> {
 
 		dest = msEncrypt.ToArray ();
 		Debug.logger.Log ( dest.Length );
+		csEncrypt.Dispose (); encryptor.Dispose (); AES.Dispose ();
 
 		return System.Convert.ToBase64String ( dest );
 	}
@@ -399,6 +400,7 @@ public class ServerConnectionManager : MonoSingleton<ServerConnectionManager> {
 		CryptoStream csDecrypt = new CryptoStream ( msDecrypt, decryptor, CryptoStreamMode.Read );
 
 		csDecrypt.Read ( decryptedSrc, 0, decryptedSrc.Length );
+		csDecrypt.Dispose (); decryptor.Dispose (); AES.Dispose ();
 
 		string result = System.Text.Encoding.UTF8.GetString ( decryptedSrc );
 
