@@ -317,7 +317,7 @@ public class Game : MonoBehaviour {
 			StartCoroutine ("GameOverMissedKey");
 		}
 			else
-			Destroy (key);
+			key.CleanUp ();
 	}
 
 	private IEnumerator GameOverKeyOffScreen()

@@ -127,8 +127,9 @@ public class MidiManager : MonoBehaviour
         // Get the audio configuration
         audioConfig = AudioSettings.GetConfiguration();
 
-        // Only the buffer size is changed; the configuration is reset unchanged.
+        // Only the buffer size is changed: the DSP buffer is set to the synthesizer's buffer size.
         BUFFER_SIZE = 512;
+        audioConfig.dspBufferSize = BUFFER_SIZE;
 
         AudioSettings.Reset(audioConfig);
     }
@@ -184,8 +185,8 @@ public class MidiManager : MonoBehaviour
         midiStreamSynthesizer = new StreamSynthesizer(SAMPLE_RATE, 1, BUFFER_SIZE, 40);
 
         reuseNotes = false;
-        // The sample buffer matches the synthesizer buffer length; OnAudioFilterRead copies
-        // data.Length samples from it.
+        // The sample buffer matches the synthesizer buffer length; OnAudioFilterRead copies each
+        // of its mono samples to every output channel.
         sampleBuffer = new float[midiStreamSynthesizer.BufferSize];
 
         //Load the bank file before all midi operations (Required)
@@ -199,10 +200,12 @@ public class MidiManager : MonoBehaviour
         if (Game.debug || state == STATE_RECORD)
         {
             // Reuses an existing overlay rather than creating a second one.
-            if (!FindObjectOfType(typeof(DebugShow)))
+            DebugShow shown = (DebugShow)FindObjectOfType(typeof(DebugShow));
+            if (!shown)
             {
                 debugShow = Instantiate(debugShow);
             }
+            else debugShow = shown.gameObject;
             debugShow.GetComponent<DebugShow>().Init(game);
         }
 
@@ -254,7 +257,8 @@ public class MidiManager : MonoBehaviour
     public void OnKeyPress(int index)
     {
         // Presses are queued and played in the audio thread's next OnAudioFilterRead.
-        chordIndexes.Add(index);
+        lock (chordIndexes)
+            chordIndexes.Add(index);
     }
 
     public void PlayNote(int channel, int note, int velocity, int instrument)
@@ -373,6 +377,7 @@ public class MidiManager : MonoBehaviour
     void OnAudioFilterRead(float[] data, int channels)
     {
         // Queued key presses are drained in order on the audio thread before the sounds advance.
+        lock (chordIndexes)
         while (chordIndexes.Count > 0)
         {
             PlayKeyNotes(chordIndexes[0]);
@@ -393,7 +398,7 @@ public class MidiManager : MonoBehaviour
 
         for (int i = 0; i < data.Length; i++)
         {
-            data[i] = sampleBuffer[i] * gain;
+            data[i] = sampleBuffer[i / channels] * gain;
         }
     }
 
@@ -402,7 +407,8 @@ public class MidiManager : MonoBehaviour
         midiStreamSynthesizer.Dispose();
         notePool.Clear();
         notes.Clear();
-        chordIndexes.Clear();
+        lock (chordIndexes)
+            chordIndexes.Clear();
     }
 
     public void CheckForChordFinished(bool alwaysCheck = false)
@@ -469,7 +475,7 @@ public class MidiManager : MonoBehaviour
                 {
                     s.StopRecord(midiSequencer.SampleTime);
                     CheckForChordFinished();
-                    break;
+                    return;
                 }
             }
     }

@@ -34,6 +34,11 @@ public class MidiSound
 
     public void Init(int channel, int instrument, int note, int velocity, int noteStartSampleTime, int noteFinishSampleTime, int tileSampleTime, MidiManager midiPlayer)
     {
+        // A sound reused while still sounding is cut first, on its old channel and note, so the
+        // new start is not merged with the old note.
+        if (state == STATE_ACTIVE) //reset note off if around same time
+            this.midiPlayer.midiStreamSynthesizer.NoteOff(this.channel, this.note);
+
         this.channel = channel;
         this.note = note;
         this.velocity = velocity;
@@ -48,11 +53,6 @@ public class MidiSound
         resetTime = true;
         SetDelay();
         SetDuration();
-
-        // A sound reused while still sounding is cut first so the new start is not merged with the
-        // old note.
-        if (state == STATE_ACTIVE) //reset note off if around same time
-            midiPlayer.midiStreamSynthesizer.NoteOff(channel, note);
 
         this.state = STATE_DELAY;
     }

@@ -39,11 +39,10 @@ public class StarController : MonoBehaviour
         fade = KeyController.fade;
         GetComponent<SpriteRenderer>().flipX = Random.Range(0, 2) == 1 ? true : false;
         GetComponent<SpriteRenderer>().color = Color.white;
-        // The upward offset is overwritten by the later position assignment, so the star always
-        // starts exactly at pos.
-        transform.position += new Vector3(0, GetComponent<Renderer>().bounds.size.y * 0.25f);
         SetEnable(true);
         transform.position = pos;
+        // The star starts a quarter of its height above pos.
+        transform.position += new Vector3(0, GetComponent<Renderer>().bounds.size.y * 0.25f);
     }
 
     public void Update()

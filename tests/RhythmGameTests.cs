@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -28,11 +29,19 @@ public class RhythmGameTests {
 		var run = GameRun.New();
 		var wav = Path.Combine(run.Data, "out.wav");
 		var first = run.Play("otoge-", Start + "quit\n", "--seed", "1");
-		var played = run.Again().Play("otoge-", Start + TapAwaited(first) + "wait 0.3\nshow ScoreController(Clone)\nshow\n"
+		// The second launch plays on a stereo device: the mono synthesizer fills both channels.
+		var stereo = run.Again();
+		var settings = stereo.LoadFromAssemblyName(new AssemblyName("Stubs")).GetType("UnityEngine.AudioSettings").GetField("config", BindingFlags.Static | BindingFlags.NonPublic);
+		object config = settings.GetValue(null);
+		var mode = config.GetType().GetField("speakerMode");
+		mode.SetValue(config, Enum.Parse(mode.FieldType, "Stereo"));
+		settings.SetValue(null, config);
+		var played = stereo.Play("otoge-", Start + TapAwaited(first) + "wait 0.3\nshow ScoreController(Clone)\nshow\n"
 			+ "tap 473 900\nwait 2.5\nshow Finish\nquit\n", "--seed", "1", "--wav", wav);
 		Assert.Contains("\n1  at 270 916", played);
 		Assert.True(Loudest(wav) > 1000);
 		Assert.Contains("Finish/Score  \"1\"", played);
+		Assert.DoesNotContain("Exception", played);
 	}
 
 	[Fact]
