@@ -151,8 +151,8 @@ public class IkuseiControl : SingletonMonoBehaviour<IkuseiControl>
 		// CountTime.
 		if (rest < 0) {
 			kobjcon.Area = area;
+			// CreateShimeji puts the smoke on this plot.
 			kobjcon.CreateShimeji();
-			SmokeEffect.Create(obj);
 		} else {
 			kobjcon.StartCount(area);
 		}

@@ -181,9 +181,8 @@ public class ShimejiObject : MonoBehaviour
 		// screen becomes 150 widget units.
 		sprite.height	= (int)(org_height * 960F / Screen.height);
 		sprite.width	= (int)(org_width * 960F / Screen.height);
-		// Integer cast of the ratio: any screen taller than 960 gives a factor of 0, which sets
-		// the font size to 0.
-		title.fontSize			*= (int)(960F / Screen.height);
+		// The font size is scaled by the same ratio as the image.
+		title.fontSize			= (int)(title.fontSize * 960F / Screen.height);
 		title.transform.localPosition	= Vector3.up * (- 10 + sprite.height/2F);
 		title.depth				= 60;
 		

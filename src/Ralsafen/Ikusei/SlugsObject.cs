@@ -98,6 +98,7 @@ namespace Ralsafen.Ikusei
         private static void Eat()
         {
             List<Data.Model.User.Slugs> list = Data.Model.User.Ikusei.Instance.Slugs.ToList();
+            list.Sort((a, b) => DateTime.Compare(a.Next_Eat_date, b.Next_Eat_date));
             while (list.Any())
             {
                 var slugs = list.First();
