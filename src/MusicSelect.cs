@@ -163,7 +163,9 @@ public class MusicSelect : SingletonMonoBehaviour<MusicSelect> {
 		if (SongDataManager.GetMusicInfo ().heart > 0) {
 			livesLabel.enabled = true;
 			livesLabel.text = SongDataManager.GetMusicInfo ().heart.ToString ();
-		}		
+		} else {
+			livesLabel.enabled = false;
+		}
 	}
 
 	public void OnOngaku() {

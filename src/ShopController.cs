@@ -234,6 +234,9 @@ public class ShopController : MonoBehaviour {
     StoreManager.onPurchaseFailedEvent += OnPurchaseFailed;
 
     if (MasterDataScript.isLoaded) {
+      // OnEnable comes before Start, so the song lists are loaded here for PurchaseSong.
+      InitMusic();
+      musicSelect.InitMusic();
       var purchases = Shop.Data.Where(s => s.category == 4 && Ralsafen.Data.Model.User.Shop.Instance.IsGot(s.product_id)).ToList();
       foreach (Shop val in purchases) {
         var music = Music.Data.Where(d => d.id == val.subid);

@@ -74,6 +74,14 @@ public class HomeTests {
 		Assert.DoesNotContain("Shop/Song3", output);
 		Assert.Matches(@"\[\s*0,\s*1,\s*2,\s*3\s*\]", run.Saved("own_music"));
 		Assert.Contains("Grid/3", run.Again().Play("home", "wait 1\nshow Grid\nquit\n"));
+
+		// Owned but still for sale, on a visit home after the master data has loaded: moved over as the shop opens.
+		var owned = GameRun.New();
+		owned.Save("shop", "{\"Got\":[\"com.example.song3\"]}");
+		var visit = owned.Play("debug", "wait 1\nscene home\nwait 1\nshow\nquit\n");
+		Assert.DoesNotContain("Exception", visit);
+		Assert.DoesNotContain("Shop/Song3", visit);
+		Assert.Contains("Grid/3  sprite cd_3", visit);
 	}
 
 	[Fact]
