@@ -69,7 +69,7 @@ public class ConnectionWindow : SingletonMonoBehaviour<ConnectionWindow> {
 			return;
 
 		GameObject canvas = DialogControl.Instance.gameObject;
-		GameObject addobj = NGUITools.AddChild ( canvas, RegistDialogPrefab );
+		NGUITools.AddChild ( canvas, RegistDialogPrefab );
 	}
 
 	public static void ShowMask() {

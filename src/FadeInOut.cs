@@ -29,13 +29,13 @@ public class FadeInOut : MonoBehaviour
 
     public Vector3 NewScale(GameObject theGameObject, float newSizeX, float newSizeY)
     {
-        float theXScale = theGameObject.GetComponent<Renderer>().bounds.size.x;
-        float theYScale = theGameObject.GetComponent<Renderer>().bounds.size.y;
+        float currentWidth = theGameObject.GetComponent<Renderer>().bounds.size.x;
+        float currentHeight = theGameObject.GetComponent<Renderer>().bounds.size.y;
         Vector3 theScale = theGameObject.transform.localScale;
         // Divides by the current world size, so a 2-unit-wide sprite at scale 1 on an 800-pixel
         // screen gets x scale 400. A zero-size renderer would divide by zero.
-        theScale.x = newSizeX * theScale.x / theXScale;
-        theScale.y = newSizeY * theScale.y / theYScale;
+        theScale.x = newSizeX * theScale.x / currentWidth;
+        theScale.y = newSizeY * theScale.y / currentHeight;
         return theScale;
     }
 

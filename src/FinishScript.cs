@@ -26,15 +26,14 @@ public class FinishScript : SingletonMonoBehaviour<FinishScript>
         Waiting,
         Finished        // 終わりました
     }
-    private bool addsReady;
+    private bool adsReady;
     private UpdateState updateState;
 
     public static void SetActive(bool active)
     {
 
         if (Instance == null) return;
-        GameObject obj = Instance.gameObject;
-        obj.SetActive(active);
+        Instance.gameObject.SetActive(active);
     }
 
     public bool freePlay;
@@ -62,7 +61,7 @@ public class FinishScript : SingletonMonoBehaviour<FinishScript>
 
         if (MonoSingleton<UnityAdsScript>.instance.IsReady())
         {
-            addsReady = true;
+            adsReady = true;
         }
         else
         {
@@ -72,11 +71,11 @@ public class FinishScript : SingletonMonoBehaviour<FinishScript>
 
     public void OnAdds()
     {
-        if (addsReady)
+        if (adsReady)
         {
             MonoSingleton<UnityAdsScript>.instance.OnShowAd(FinishedAd);
             // Cleared before the result arrives so a second tap cannot show another ad.
-            addsReady = false;
+            adsReady = false;
         }
     }
 
@@ -95,11 +94,11 @@ public class FinishScript : SingletonMonoBehaviour<FinishScript>
                 break;
             case ShowResult.Skipped:
                 Debug.LogWarning("Video was skipped.");
-                addsReady = true;
+                adsReady = true;
                 break;
             case ShowResult.Failed:
                 Debug.LogError("Video failed to show.");
-                addsReady = true;
+                adsReady = true;
                 break;
         }
     }
@@ -111,10 +110,10 @@ public class FinishScript : SingletonMonoBehaviour<FinishScript>
         Debug.Log("Twitter ScreenShot");
         MonoSingleton<TwitterScript>.instance.ScreenShot(SongDataManager.GetMusicInfo(SongDataManager.INDEX).name, ScoreController.Score);
         updateState = UpdateState.Waiting;
-        StartCoroutine(IsFineshTweet());
+        StartCoroutine(IsFinishTweet());
     }
 
-    public System.Collections.IEnumerator IsFineshTweet()
+    public System.Collections.IEnumerator IsFinishTweet()
     {
         yield return new WaitUntil(() => TwitterScript.IsLogining == false);
         
@@ -132,8 +131,7 @@ public class FinishScript : SingletonMonoBehaviour<FinishScript>
         SetSound();
         
         // Shows the ad button on one roll in five (values 0–4, button on 2).
-        bool flag = (UnityEngine.Random.Range(0, 5) == 2);
-        AdsButton.gameObject.SetActive(flag);
+        AdsButton.gameObject.SetActive(UnityEngine.Random.Range(0, 5) == 2);
         
     }
     public void RefreshItems()
@@ -152,17 +150,17 @@ public class FinishScript : SingletonMonoBehaviour<FinishScript>
     public void SetStars()
     {
         float diff = 0.28f;
-        Vector3 tmporaryPos = new Vector3(stars[0].transform.position.x, stars[0].transform.position.y);
+        Vector3 rowStartPos = new Vector3(stars[0].transform.position.x, stars[0].transform.position.y);
         // Centres the shown stars around the first star's spot: with 3 stars and 0.28 spacing the
         // row starts 0.28 to the left.
-        tmporaryPos.x -= ((ScoreController.Stars - 1) * diff) / 2;
+        rowStartPos.x -= ((ScoreController.Stars - 1) * diff) / 2;
         for (int i = 0; i < stars.Length; i++)
         {
             // Only the first Stars objects are shown; the rest stay hidden and keep their place.
             stars[i].active = (i < ScoreController.Stars);
             if (stars[i].active)
             {
-                stars[i].transform.position = tmporaryPos + new Vector3(i * diff, 0);
+                stars[i].transform.position = rowStartPos + new Vector3(i * diff, 0);
             }
         }
     }
@@ -170,16 +168,13 @@ public class FinishScript : SingletonMonoBehaviour<FinishScript>
 
     public void SetSound()
     {
-        SEType type;
-        type = SEType.Result;
-        
-        MonoSingleton<SEManager>.instance.Play(type);
+        MonoSingleton<SEManager>.instance.Play(SEType.Result);
     }
 
 
     public void OnOngaku(){
-        // State 2 or debug mode forces a free replay; otherwise the ad reward decides.
-        freePlay = MidiManager.state == 2 || Game.debug ? true : freePlay;
+        // Autoplay or debug mode forces a free replay; otherwise the ad reward decides.
+        freePlay = MidiManager.state == MidiManager.STATE_AUTO_PLAY || Game.debug ? true : freePlay;
         if (!freePlay) {
             int heart = SongDataManager.GetMusicInfo (-1).heart; // 仕様変更 ４－５８
             // Too few hearts shows a dialog and stays on this screen without charging.

@@ -63,10 +63,10 @@ public class Game : MonoBehaviour {
 		// Update stays off until EnableOnceSetUp runs after Init.
 		enabled = false;
 
-		SetAudioConfuration ();
+		SetAudioConfiguration ();
 	}
 
-	public void SetAudioConfuration()
+	public void SetAudioConfiguration()
 	{
 		AudioSettings.OnAudioConfigurationChanged += OnAudioConfigurationChanged;
 		MidiManager.SetAudioForPlatform();
@@ -83,8 +83,8 @@ public class Game : MonoBehaviour {
 	{
 		state = STATE_INTRO;
 		SetMidi ();
-		// In playRecord mode (state 1) no gameplay objects are built.
-		if (MidiManager.state == 1)
+		// In playRecord mode no gameplay objects are built.
+		if (MidiManager.state == MidiManager.STATE_RECORD)
 			return;
 		speed = START_SPEED;
 		SetInput ();
@@ -108,7 +108,7 @@ public class Game : MonoBehaviour {
 
 	private void SetInput() {
 		input = new InputControlMobile ();
-		input.Init (1);
+		input.Init (InputControl.TYPE_MOBILE);
 	}
 
 	public IEnumerator EnableOnceSetUp()
@@ -122,7 +122,7 @@ public class Game : MonoBehaviour {
 	public void SetMidi()
 	{
 		MidiManager.state = (int)midiState;
-		if ((forcePlay || MidiManager.state == 1)) {
+		if ((forcePlay || MidiManager.state == MidiManager.STATE_RECORD)) {
 			// The song index is set only when forced or in playRecord mode.
 			SongDataManager.INDEX = (int)midiSong;
 		}
@@ -132,16 +132,16 @@ public class Game : MonoBehaviour {
 
 	private void BuildFirstScreen() {
 		//AddKeyで追加した分はkeys.Countで強制的に回らなくちゃいけないので、-1はしていない。-1するならkeyIndexも-1する
-		AddKey(1, keyPool);
+		AddKey(KeyController.KEY_TYPE_START, keyPool);
 		// Keys are added until the newest one reaches the top of the screen.
 		while (keys [keys.Count - 1].transform.position.y < screenArea.yMax)
 		{
-			AddKey(0, keyPool);
+			AddKey(KeyController.KEY_TYPE_NORMAL, keyPool);
 		}
 
 		//activeがなくなると、流せるキーを探すときに引っかかるので、Introにしといて初期の動きが必要ならGame側で。
 		for (int i = 0;i < keys.Count;i++)
-			keys [i].state = 3;
+			keys [i].state = KeyController.STATE_STILL;
 	}
 
 	//ゲームスタートするまでのイントロ
@@ -162,12 +162,12 @@ public class Game : MonoBehaviour {
 		for (int i = 0; i < 3; i++)
 		{
 			// Pooled objects wait off screen at (h,h,h).
-			keyPool.Add((Instantiate (keyPrefabs [0], Vector3.one * Game.screenArea.height, Quaternion.identity) as GameObject).GetComponent<KeyController>());
+			keyPool.Add((Instantiate (keyPrefabs [KeyController.KEY_TYPE_NORMAL], Vector3.one * Game.screenArea.height, Quaternion.identity) as GameObject).GetComponent<KeyController>());
 	    }
 
 		for (int i = 0; i < 3; i++)
 		{
-			keyCoinPool.Add((Instantiate (keyPrefabs [2], Vector3.one * Game.screenArea.height, Quaternion.identity) as GameObject).GetComponent<KeyControlCoin>());
+			keyCoinPool.Add((Instantiate (keyPrefabs [KeyController.KEY_TYPE_COIN], Vector3.one * Game.screenArea.height, Quaternion.identity) as GameObject).GetComponent<KeyControlCoin>());
 		}
 
 		for (int i = 0; i < 3; i++)
@@ -215,14 +215,14 @@ public class Game : MonoBehaviour {
 		return noteWait * divide;
 	}
 
-	private void AddKey(int type, List<KeyController> keyPool) {
+	private void AddKey(int type, List<KeyController> pool) {
 		KeyController key;
 
 		//プールにあるかどうか。
-		if (keyPool.Count > 0)
+		if (pool.Count > 0)
 		{
-			key = keyPool [keyPool.Count - 1];
-			keyPool.RemoveAt (keyPool.Count - 1);
+			key = pool [pool.Count - 1];
+			pool.RemoveAt (pool.Count - 1);
 		}
 		else
 		{
@@ -230,7 +230,7 @@ public class Game : MonoBehaviour {
 		}
 		key.Init (keyIndex, type, this);
 		keys.Add (key);
-		if (type == 0)
+		if (type == KeyController.KEY_TYPE_NORMAL)
 			keyIndex = (keyIndex < MidiManager.songData.Count - 1) ? keyIndex + 1 : 0;
 	}
 
@@ -308,8 +308,8 @@ public class Game : MonoBehaviour {
 	}
 
 	public void CheckForMissTouch (Vector2 touchPos) {
-		KeyControlMiss key = (Instantiate (keyPrefabs [3], Vector3.zero, Quaternion.identity) as GameObject).GetComponent<KeyControlMiss>();
-		key.Init (keyIndex, touchPos, 3, this);
+		KeyControlMiss key = (Instantiate (keyPrefabs [KeyController.KEY_TYPE_MISS], Vector3.zero, Quaternion.identity) as GameObject).GetComponent<KeyControlMiss>();
+		key.Init (keyIndex, touchPos, KeyController.KEY_TYPE_MISS, this);
 		// A touch that hits no target ends the game.
 		if (key.collisionType == KeyController.Collision.notTarget)
 		{
@@ -334,7 +334,7 @@ public class Game : MonoBehaviour {
 	private IEnumerator GameOverMissedKey() {
 		state = STATE_GAME_OVER;
 		for (int i = 0;i < keys.Count;i++)
-			keys[i].state = 3;
+			keys[i].state = KeyController.STATE_STILL;
 
 		midiControl.Mute ();
 		MonoSingleton<SEManager>.instance.Play (SEType.tin1);
@@ -344,7 +344,7 @@ public class Game : MonoBehaviour {
 
 	public void OnStopReverse() {
 		for (int i = 0; i < keys.Count; i++)
-			keys [i].state = 3;
+			keys [i].state = KeyController.STATE_STILL;
 	}
 
 	public void GameOver() {

@@ -90,7 +90,7 @@ public class KeyControlCoin : KeyController {
 		switch (MidiManager.state)
 		{
 			//キーは流れてくるが、演奏するわけではない
-			case 0:
+			case MidiManager.STATE_GAME:
 				//到達したら消える
 				if (state == STATE_BEFORE_TAP)
 				{
@@ -106,7 +106,7 @@ public class KeyControlCoin : KeyController {
 				break;
 			//update()→ここ→gameのCollision判定で変わる
 			//画面に到達したら自動的に光って消える
-			case 2:
+			case MidiManager.STATE_AUTO_PLAY:
 				if (state == STATE_BEFORE_TAP)
 				{
 					// In autoplay, a coin is collected when it reaches the bottom edge.

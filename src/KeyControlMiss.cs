@@ -31,7 +31,7 @@ public class KeyControlMiss : KeyController
         // Controller Things
         base.Init(chordIndex, type, game);
         flashTimer = 0;
-        SetKeyAnimation(1);
+        SetKeyAnimation(KEY_ANIMATION_STATE_DEAD);
         transform.localScale = target.transform.localScale;
         SetKeyDimensions(length, false);
         UpdateKeyParts(transform.position);
@@ -90,9 +90,9 @@ public class KeyControlMiss : KeyController
 
         // Lanes are quarters of the screen width: with a width of 8 and x of -4, lane 2 spans x
         // from 0 to 2.
-        float screenQaurter = Game.screenArea.width / 4f;
-        float xPos = Game.screenArea.x + posIndex * screenQaurter;
-        float width = screenQaurter;
+        float screenQuarter = Game.screenArea.width / 4f;
+        float xPos = Game.screenArea.x + posIndex * screenQuarter;
+        float width = screenQuarter;
         // Height and y are taken from the key being checked, so the box matches that key's
         // vertical extent but covers the other lane.
         float yPos = target.transform.position.y - target.topArea.height;

@@ -31,12 +31,11 @@ public class KeyControlStart : KeyController
 	public override KeyController.Collision CheckCollision(Vector2 touchPos, int targetKeyIndex, int fingerID = -1)
 	{
 		Collision collisionType = Collision.miss;
-		// Both branches give the same check; only a key in state 3 reacts to the hit.
-		bool hit = state == 3 ? CheckBounds(touchPos) : CheckBounds(touchPos);
+		bool hit = CheckBounds(touchPos);
 		if (hit)
 		{
 			collisionType = Collision.notTarget;
-			if (state == 3)
+			if (state == STATE_STILL)
 				OnCollision ();
 		}
 		
@@ -45,13 +44,13 @@ public class KeyControlStart : KeyController
 	
 	protected override bool CheckBounds(Vector2 pos)
 	{
-		float screenQaurter = Game.screenArea.width / 4f;
-		Vector2 colliderPos = new Vector2(Game.screenArea.x + posIndex * screenQaurter, screenQaurter);
-		Vector3 colliderSize = new Vector2(keyBottom.transform.position.y - topAreaHalf.height, bodyArea.height + topArea.height * 2);
+		float screenQuarter = Game.screenArea.width / 4f;
+		Vector2 colliderXAndWidth = new Vector2(Game.screenArea.x + posIndex * screenQuarter, screenQuarter);
+		Vector2 colliderYAndHeight = new Vector2(keyBottom.transform.position.y - topAreaHalf.height, bodyArea.height + topArea.height * 2);
 		
 		// Rect takes x, y, width, height: x is the lane's left edge, y sits half a top below the
 		// bottom part, width is a screen quarter, and height is the body plus two tops.
-		collisionArea = new Rect(colliderPos.x, colliderSize.x, colliderPos.y, colliderSize.y);
+		collisionArea = new Rect(colliderXAndWidth.x, colliderYAndHeight.x, colliderXAndWidth.y, colliderYAndHeight.y);
 		bool hit = collisionArea.Contains(pos);
 		
 		return hit;
@@ -67,8 +66,8 @@ public class KeyControlStart : KeyController
 
 	protected override void OnCollision()
 	{
-		// Moved to after-tap before OnStart so that a second tap no longer matches state 3.
-		state = 2;
+		// Moved to after-tap before OnStart so that a second tap no longer matches the still state.
+		state = STATE_AFTER_TAP;
 		game.OnStart();
 	}
     

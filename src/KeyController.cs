@@ -90,7 +90,7 @@ public class KeyController : MonoBehaviour
         this.type = type;
         this.game = game;
 		// Mobile input is cast so touch data can be read for holds.
-		input = game.input.type == 1 ? (InputControlMobile)game.input : game.input;
+		input = game.input.type == InputControl.TYPE_MOBILE ? (InputControlMobile)game.input : game.input;
 		state = STATE_BEFORE_TAP;
 		// Game.speed divides the speed, so a larger value makes keys fall more slowly: with 2,
 		// keys fall at 4.5 per second.
@@ -120,12 +120,12 @@ public class KeyController : MonoBehaviour
 	{
 		startPositions = new float[4];
 		
-		float screenQaurter = Game.screenArea.width / 4f;
+		float screenQuarter = Game.screenArea.width / 4f;
 		for (int i = 0; i < startPositions.Length; i++)
 		{
 			// This gives the lane centres: with a width of 8 and x of -4, the centres are -3, -1,
 			// 1 and 3.
-			startPositions[i] = Game.screenArea.x + screenQaurter * (i + 1) - screenQaurter * 0.5f;
+			startPositions[i] = Game.screenArea.x + screenQuarter * (i + 1) - screenQuarter * 0.5f;
 		}
 	}
 	
@@ -268,14 +268,14 @@ public class KeyController : MonoBehaviour
 		if (!canHold)
 			return;
 		
-		if (game.input.type == 1)
+		if (game.input.type == InputControl.TYPE_MOBILE)
 		{
-			int id = CheckForHold (collisionID);
-			canHold = id != -1 ? canHold : false;
+			int touchIndex = CheckForHold (collisionID);
+			canHold = touchIndex != -1 ? canHold : false;
 			if (!canHold)
 				return;
 			
-			Touch thisTouch = input.myTouches[id];
+			Touch thisTouch = input.myTouches[touchIndex];
 			// -666 is used as a no-touch value for skipping the bounds check.
 			Vector2 screenPos = canHold ? game.input.GetScreenTouch(thisTouch) : new Vector2(-666, -666);
 			bool hit = screenPos.x != -666 ? CheckBounds(screenPos) : false;
@@ -454,10 +454,10 @@ public class KeyController : MonoBehaviour
 	{
 		switch (MidiManager.state)
 		{
-		// In MidiManager state 0, a key missed past the floor reverses the fall speed and starts
+		// In play, a key missed past the floor reverses the fall speed and starts
 		// game over. Once a reversed key is back above the floor, keys are stacked again and the
 		// reverse stops.
-		case 0:
+		case MidiManager.STATE_GAME:
 		{
 			if (state == STATE_BEFORE_TAP)
 			{
@@ -486,8 +486,8 @@ public class KeyController : MonoBehaviour
 			}
 			break;
 		}
-		// In state 2, keys tap themselves when they reach the floor.
-		case 2:
+		// In autoplay, keys tap themselves when they reach the floor.
+		case MidiManager.STATE_AUTO_PLAY:
 		{
 			if (state == STATE_BEFORE_TAP)
 			{
@@ -527,9 +527,9 @@ public class KeyController : MonoBehaviour
 	{
 		Rect collider = new Rect();
 		float frameDelay;
-		float screenQaurter = Game.screenArea.width / 4f;
-		float xPos = Game.screenArea.x + posIndex * screenQaurter;
-		float width = screenQaurter;
+		float screenQuarter = Game.screenArea.width / 4f;
+		float xPos = Game.screenArea.x + posIndex * screenQuarter;
+		float width = screenQuarter;
 		float yPos = transform.position.y - topArea.height;
 		float height = bodyArea.height + topArea.height * 2;
 		

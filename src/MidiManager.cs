@@ -334,7 +334,7 @@ public class MidiManager : MonoBehaviour
         {
             int[] data = notesInKey[i];
             MidiSound m;
-            int note = data[0];
+            int note = data[SongDataManager.INDEX_NOTE];
             // Notes start on channel 1; without reuse the channel is bumped until its key is free,
             // so overlapping identical notes each get their own entry.
             int channel = 1;
@@ -369,7 +369,7 @@ public class MidiManager : MonoBehaviour
 
             // Every note's delay is measured from the first note's start sample in this key, so
             // the chord plays with its recorded spacing.
-            m.Init(channel, data[2], note, data[1], data[3], data[4], notesInKey[0][3], this);
+            m.Init(channel, data[SongDataManager.INDEX_INSTRUMENT], note, data[SongDataManager.INDEX_VELOCITY], data[SongDataManager.INDEX_START_SAMPLE_TIME], data[SongDataManager.INDEX_FINISH_SAMPLE_TIME], notesInKey[0][SongDataManager.INDEX_START_SAMPLE_TIME], this);
 
         }
     }
@@ -500,8 +500,8 @@ public class MidiManager : MonoBehaviour
         }
 
         float newDelta = (originalSpeed / 100) * BPM_delta;
-        float newTley = originalSpeed + newDelta;
+        float newSpeed = originalSpeed + newDelta;
 
-        return newTley;
+        return newSpeed;
     }
 }
