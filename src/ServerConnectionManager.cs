@@ -82,58 +82,58 @@ public class ServerConnectionManager : MonoSingleton<ServerConnectionManager> {
 
 	private IEnumerator CoSend<T> ( ControllerBase<T> controller ) {
 		ShowConnectingText ( controller.url );
-		string str_responce;
+		string str_response;
 
 		using ( WWW www = CreateWWW ( controller ) ) {
 			yield return www;
 			HideConnectingText ();
-			str_responce = www.text.Trim ( '\"' );
+			str_response = www.text.Trim ( '\"' );
 			if ( www.error == null ) {
-				str_responce = Responce ( str_responce );
+				str_response = Responce ( str_response );
 			} else {
 				Debug.logger.Log ( www.error );
 				Debug.logger.Log ( www.text );
 			}
-			if ( string.IsNullOrEmpty ( str_responce ) == true ) {
+			if ( string.IsNullOrEmpty ( str_response ) == true ) {
 				ErrorAndRetry ( -50, www.error + www.text );
 				SendQueue [0] = CoSend ( controller );
 				yield break;
 			}
 		}
 
-		var respons = DeserializeResponseJson<T> ( str_responce );
+		var response = DeserializeResponseJson<T> ( str_response );
 
-		UpdateUserInfo ( respons );
-		Debug.logger.Log ( "respons.status **** " + respons.status.ToString () );
+		UpdateUserInfo ( response );
+		Debug.logger.Log ( "response.status **** " + response.status.ToString () );
 
-		if ( 0 <= respons.status && respons.status <= 99 ) {
+		if ( 0 <= response.status && response.status <= 99 ) {
 			if ( controller.callback != null ) {
-				controller.callback ( respons );
+				controller.callback ( response );
 			}
 		} else {
-			Error ( respons.status, respons.message );
+			Error ( response.status, response.message );
 		}
 		Dequeue ();
 	}
 
-	private ResponseCommon<T> DeserializeResponseJson<T> ( string str_responce ) {
-		var respons = new ResponseCommon<T> ();
+	private ResponseCommon<T> DeserializeResponseJson<T> ( string str_response ) {
+		var response = new ResponseCommon<T> ();
 		try {
-			respons = JsonConvert.DeserializeObject<ResponseCommon<T>> ( str_responce, new JsonSerializerSettings {
+			response = JsonConvert.DeserializeObject<ResponseCommon<T>> ( str_response, new JsonSerializerSettings {
 				NullValueHandling = NullValueHandling.Ignore
 			} );
 		} catch ( Exception e ) {
 			Debug.logger.Log ( "Json Ecxeption : " + e.Message );
-			Debug.logger.Log ( "Json Data => " + str_responce );
-			respons.status = -1;
-			respons.message = "JsonParseError";
+			Debug.logger.Log ( "Json Data => " + str_response );
+			response.status = -1;
+			response.message = "JsonParseError";
 		}
-		return respons;
+		return response;
 	}
 
-	private void UpdateUserInfo<T> ( ResponseCommon<T> responce ) {
-		if ( responce.user != null ) {
-			user = responce.user;
+	private void UpdateUserInfo<T> ( ResponseCommon<T> response ) {
+		if ( response.user != null ) {
+			user = response.user;
 		}
 	}
 
@@ -167,12 +167,12 @@ public class ServerConnectionManager : MonoSingleton<ServerConnectionManager> {
 		byte[] form_data = null;
 
 		if ( controller.type == ServiceType.GET ) {
-			string operators = "?";
+			string separator = "?";
 			var jobj = JsonConvert.DeserializeObject<JObject> ( controller.request_json );
 			foreach ( var pi in jobj.Properties () ) {
 				Debug.logger.Log ( pi.Value.ToString () );
-				url += operators + pi.Name + "=" + Uri.EscapeDataString ( pi.Value.ToString () );
-				operators = "&";
+				url += separator + pi.Name + "=" + Uri.EscapeDataString ( pi.Value.ToString () );
+				separator = "&";
 			}
 			Debug.logger.Log ( "(GET) => " + url );
 
@@ -263,8 +263,6 @@ public class ServerConnectionManager : MonoSingleton<ServerConnectionManager> {
 	}
 
 	public string EncryptRJ256 ( string prm_text_to_encrypt ) {
-		string sToEncript = prm_text_to_encrypt;
-
 		RijndaelManaged AES = new RijndaelManaged ();
 
 		AES.Padding = PaddingMode.PKCS7;
@@ -283,7 +281,7 @@ public class ServerConnectionManager : MonoSingleton<ServerConnectionManager> {
 		MemoryStream msEncrypt = new MemoryStream ();
 		CryptoStream csEncrypt = new CryptoStream ( msEncrypt, encryptor, CryptoStreamMode.Write );
 
-		src = System.Text.Encoding.UTF8.GetBytes ( sToEncript );
+		src = System.Text.Encoding.UTF8.GetBytes ( prm_text_to_encrypt );
 		PadToMultipleOf ( ref src, 16 );
 		csEncrypt.Write ( src, 0, src.Length );
 		csEncrypt.FlushFinalBlock ();
@@ -305,7 +303,7 @@ public class ServerConnectionManager : MonoSingleton<ServerConnectionManager> {
 
 		string encoded_payload = Encode ( request_json );
 
-		string encoded = EncryptRJ256 ( request_json );
+		string encrypted_payload = EncryptRJ256 ( request_json );
 
 
 		//----------------------------
@@ -325,10 +323,10 @@ public class ServerConnectionManager : MonoSingleton<ServerConnectionManager> {
 		string key = string.Format ( "{0}{1}" , app_token , header [ "iat" ] );
 		string hash = Hash ( key );
 
-		string hmacMD5 = hmacSHA256 ( encoded_header + "." + encoded_payload , hash );
-		string encoded_signature = Encode ( hmacMD5 );
+		string signature = hmacSHA256 ( encoded_header + "." + encoded_payload , hash );
+		string encoded_signature = Encode ( signature );
 
-		string sendData = encoded_header + "." + encoded 
+		string sendData = encoded_header + "." + encrypted_payload 
 							+ "." + encoded_signature;
 		string urlcode = Uri.EscapeDataString ( sendData );
 
@@ -340,9 +338,9 @@ public class ServerConnectionManager : MonoSingleton<ServerConnectionManager> {
 
 
 	public string Responce ( string prm_text_to_decrypt ) {
-		string hoge = Uri.UnescapeDataString ( prm_text_to_decrypt.Replace ( '+' , ' ' ) );
+		string unescaped = Uri.UnescapeDataString ( prm_text_to_decrypt.Replace ( '+' , ' ' ) );
 
-		string [] data = hoge.Split ( '.' );
+		string [] data = unescaped.Split ( '.' );
 
 		if ( data.Length < 3 ) return prm_text_to_decrypt;
 
@@ -367,9 +365,9 @@ public class ServerConnectionManager : MonoSingleton<ServerConnectionManager> {
 
 		string key = string.Format ( "{0}{1}" , app_token , headerS.iat );
 		string hash = Hash ( key );
-		string hmacMD5 = hmacSHA256 ( data [ 0 ] + "." + encoded , hash );
+		string expected_signature = hmacSHA256 ( data [ 0 ] + "." + encoded , hash );
 
-		if ( signature != hmacMD5 ) {
+		if ( signature != expected_signature ) {
 			return " Signature不一致";
 		}
 
@@ -377,8 +375,6 @@ public class ServerConnectionManager : MonoSingleton<ServerConnectionManager> {
 	}
 
 	public string DecryptRJ256 ( string prm_text_to_decrypt ) {
-		string sEncryptedString = prm_text_to_decrypt;
-
 		RijndaelManaged AES = new RijndaelManaged ();
 		AES.Padding = PaddingMode.PKCS7;
 		AES.Mode = CipherMode.CBC;
@@ -393,7 +389,7 @@ public class ServerConnectionManager : MonoSingleton<ServerConnectionManager> {
 
 		ICryptoTransform decryptor = AES.CreateDecryptor ( key, IV );
 
-		byte [] src = System.Convert.FromBase64String ( sEncryptedString );
+		byte [] src = System.Convert.FromBase64String ( prm_text_to_decrypt );
 		byte [] decryptedSrc = new byte [ src.Length ];
 
 		MemoryStream msDecrypt = new MemoryStream ( src );

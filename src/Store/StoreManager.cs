@@ -57,7 +57,7 @@ namespace Store
 		}
 
 		/// <summary>
-		/// Google IFB 初期化処理.
+		/// Google IAB 初期化処理.
 		/// AppleのStoreKitに相当.
 		/// </summary>
 		private void Init()
@@ -100,7 +100,7 @@ namespace Store
 			GoogleIABManager.consumePurchaseFailedEvent -= consumePurchaseFailedEvent;
 		}
 
-		// Google IFB ライブラリコールバック処理
+		// Google IAB ライブラリコールバック処理
 
 		void billingSupportedEvent()
 		{
