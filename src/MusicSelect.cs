@@ -105,8 +105,6 @@ public class MusicSelect : SingletonMonoBehaviour<MusicSelect> {
 	
 	public void SetUpItems(bool setCentre = true) {
 		
-		int cd_index = 0;
-		int cd_song_num = 0;
 		cdSelection = new List<UISprite>();
 		float cd_pos = 2.08333f;
 		

@@ -51,8 +51,7 @@ public class ScoreController : MonoBehaviour
 		get 
 		{
 			// Stars are worth 150 each: a TapScore of 12.3 with 2 stars gives 312.
-			float mult = TapScore + Stars * 150;
-			return Mathf.RoundToInt(mult); 
+			return Mathf.RoundToInt(TapScore + Stars * 150); 
 		}
 	}
 	
@@ -103,9 +102,9 @@ public class ScoreController : MonoBehaviour
 		Loops = set ? val : Loops + val;
 	}
 
-	private void SetEnable(GameObject objectThing, bool val) 
+	private void SetEnable(GameObject target, bool val) 
 	{
-		objectThing.gameObject.SetActive(val);
+		target.SetActive(val);
 	}
 
 	public void UpdateScoreHUD()

@@ -21,7 +21,7 @@ public class ShopController : MonoBehaviour {
   public GameObject quizDialog;
   public string purchaseItem;
   public string purchaseItemID;
-  private bool addsReady;
+  private bool adsReady;
 
   private void Start() {
     StartCoroutine("WaitForInitilization");
@@ -56,9 +56,9 @@ public class ShopController : MonoBehaviour {
     }
 
     if (MonoSingleton<UnityAdsScript>.instance.IsReady()) {
-      addsReady = true;
+      adsReady = true;
     } else {
-      addsReady = false;
+      adsReady = false;
     }
   }
   public void InitMusic() {
@@ -72,7 +72,7 @@ public class ShopController : MonoBehaviour {
   }
 
   public void OnAdds() {
-    if (addsReady) {
+    if (adsReady) {
       MonoSingleton<UnityAdsScript>.instance.OnShowAd(FinishedAd);
     }
   }
@@ -89,15 +89,15 @@ public class ShopController : MonoBehaviour {
   }
 
   public List<int> GetDefaultMusic() {
-    List<int> shopMusic = new List<int>();
+    List<int> defaultMusic = new List<int>();
     List<Music> listMusic = Music.Data.Where(s => s.is_free == false).ToList();
     foreach (Music val in listMusic) {
-      if (shopMusic.IndexOf(val.id) == -1) {
-        shopMusic.Add(val.id);
+      if (defaultMusic.IndexOf(val.id) == -1) {
+        defaultMusic.Add(val.id);
       }
     }
-    shopMusic = OrderList(shopMusic);
-    return shopMusic;
+    defaultMusic = OrderList(defaultMusic);
+    return defaultMusic;
   }
 
   public List<int> OrderList(List<int> list) {
@@ -158,12 +158,12 @@ public class ShopController : MonoBehaviour {
   }
 
 
-  public void SetPrice(UISprite go, int musicID) {
+  public void SetPrice(UISprite songItem, int musicID) {
     if (musicID == 3 || musicID == 4) {
-      int childrenNumber = go.transform.childCount;
+      int childrenNumber = songItem.transform.childCount;
       string currency = string.Empty;
       for (int i = 0; i < childrenNumber; i++) {
-        if (go.transform.GetChild(i).name == "Price") {
+        if (songItem.transform.GetChild(i).name == "Price") {
           string displayText = GetPrice(musicID);
           songObjects[musicID].transform.GetChild(i).GetComponent<UILabel>().text = currency + displayText;
           break;
@@ -217,14 +217,14 @@ public class ShopController : MonoBehaviour {
   }
 
   public void OnBuySong(GameObject button) {
-    string name = button.GetComponent<UILabel>().text;
-    string text = GetShopProductID(name);
-    Debug.LogFormat("OnBuySong: {0}({1})", name, text);
-    if (text != string.Empty) {
-      purchaseItem = name;
-      purchaseItemID = text;
-      Debug.Log("productID " + text);
-      StoreManager.purchaseProduct(text);
+    string songName = button.GetComponent<UILabel>().text;
+    string productID = GetShopProductID(songName);
+    Debug.LogFormat("OnBuySong: {0}({1})", songName, productID);
+    if (productID != string.Empty) {
+      purchaseItem = songName;
+      purchaseItemID = productID;
+      Debug.Log("productID " + productID);
+      StoreManager.purchaseProduct(productID);
     }
   }
 
@@ -300,8 +300,7 @@ public class ShopController : MonoBehaviour {
   }
 
   public void OnQuiz() {
-    bool check = quizDialog.GetComponent<QuizScript>().CheckQuizAllowed();
-    if (!check) {
+    if (!quizDialog.GetComponent<QuizScript>().CheckQuizAllowed()) {
       DialogControl.CreateWindow(
           "クイズに答えられるのは1日2回までです。",
           ButtonType.OK, null, string.Empty, 16711680

@@ -30,8 +30,8 @@ public class SoundRecorder {
 		recording = false;
 	}
 
-	public static void PrintSongData( List<List<SoundRecorder>> chords, int sameTime, uint bpm ) {
-		string log = "Song length: " + sameTime + " BPM: " + bpm;
+	public static void PrintSongData( List<List<SoundRecorder>> chords, int endSampleTime, uint bpm ) {
+		string log = "Song length: " + endSampleTime + " BPM: " + bpm;
 		log += "\nnew List<List<int[]>>(){";
 		for( int ci=0; ci<chords.Count; ++ci ) {
 			List<int[]> notes = new List<int[]>();

@@ -33,8 +33,6 @@ public class StoreInit : MonoBehaviour {
 	private void onProductDataReceivedEvent() {
 	
 		Debug.LogWarning("onProductDataReceivedEvent");
-		int prodcutSize = StoreManager.productIds.Length;
-		int productDataLength = StoreManager.productData.Count;
 		var buf = new StringBuilder();
 		StoreManager.productData.ForEach((StoreItem data) => {
 			buf.AppendLine( string.Format("({0},{1})", data.productId, data.price) );
