@@ -58,20 +58,20 @@ public class DialogObject : MonoBehaviour
 			obj.name = btn.ToString();
 
 			// Sprite number 5 is used for any button type other than the three listed.
-			int i = 5;
+			int spriteNo = 5;
 			switch (btn)
 			{
 				case ButtonType.はい:
-					i = 2;
+					spriteNo = 2;
 					break;
 				case ButtonType.いいえ:
-					i = 3;
+					spriteNo = 3;
 					break;
 				case ButtonType.閉じる:
-					i = 6;
+					spriteNo = 6;
 					break;
 			}
-			obj.GetComponent<UISprite>().spriteName = string.Format("sw_{0:D2}", i);
+			obj.GetComponent<UISprite>().spriteName = string.Format("sw_{0:D2}", spriteNo);
 
 			// onClick に Controller のイベントを追加
 			ButtonObject bo = obj.GetComponent<ButtonObject>();

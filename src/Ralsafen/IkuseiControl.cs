@@ -180,9 +180,9 @@ public class IkuseiControl : SingletonMonoBehaviour<IkuseiControl>
 		var obj = DialogControl.CreateScrollView<Dialog.Shop>();
 		var tp = TweenPosition.Begin(obj, 0.15f, Vector3.zero);
 		tp.from = Vector3.left*1000;
-		var worldPos = ShopWindowPrefab.transform.localPosition;
-		var shimejiWindow = NGUITools.AddChild(obj, IkuseiControl.Instance.ShopWindowPrefab);
-		shimejiWindow.transform.localPosition = worldPos;
+		var localPos = ShopWindowPrefab.transform.localPosition;
+		var shopWindow = NGUITools.AddChild(obj, IkuseiControl.Instance.ShopWindowPrefab);
+		shopWindow.transform.localPosition = localPos;
 	}
 
 	public void OnZukan() { ScheneSwitcher.LoadScene("ikusei_zukan", false); }

@@ -99,8 +99,7 @@ public class KinshoObject : MonoBehaviour
 			// 半分を過ぎた
 			if (isShowHalf && spriteBar.fillAmount >= 0.5f) {
 				isShowHalf = false;
-				var num = Area.OccurrenceQty;
-				CreateShimejiHalf(num);
+				CreateShimejiHalf(Area.OccurrenceQty);
 			}
 			yield return new WaitForSeconds(1f);
 		}
@@ -157,8 +156,7 @@ public class KinshoObject : MonoBehaviour
 
 	/// 基本完了秒数
 	public static int OriginalSeconds(int kinsho_id) {
-		var val =Kinsho.Data[kinsho_id].completion_seconds;
-		return  val;
+		return Kinsho.Data[kinsho_id].completion_seconds;
 	}
 
 	/// 育成するしめじの数
@@ -175,7 +173,7 @@ public class KinshoObject : MonoBehaviour
 	/// Adds extra half-grown mushrooms only once the halfway ones exist; before that the later
 	/// halfway pass uses the updated quantity.
 	/// </summary>
-	public void AddiHalf(int num) {
+	public void AddHalf(int num) {
 		if (isShowHalf)
 			return;
 		CreateShimejiHalf(num);

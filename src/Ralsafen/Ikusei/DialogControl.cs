@@ -23,9 +23,9 @@ namespace Ralsafen.Ikusei
         /// panel.
         /// </summary>
         public static GameObject CreateScrollView<T>() where T:ScrollViewBase{
-            var origin = DialogControl.Instance.gameObject;
-            var target = DialogControl.Instance.dialog.gameObject;
-            var obj = NGUITools.AddChild (origin, target);
+            var parent = DialogControl.Instance.gameObject;
+            var prefab = DialogControl.Instance.dialog.gameObject;
+            var obj = NGUITools.AddChild (parent, prefab);
 			obj.name = typeof (T).Name;
             var script = obj.AddComponent<T> ();
             script.InitScrollView ();
@@ -36,9 +36,9 @@ namespace Ralsafen.Ikusei
         /// txtColor is a decimal int read as 0xRRGGBB; -1 keeps the label's own colour.
         /// </summary>
         public static GameObject CreateWindow(string text,ButtonType buttons, MonoBehaviour target=null,string methodName="",int txtColor=-1){
-            var origin = DialogControl.Instance.gameObject;
-            var source = DialogControl.Instance.window.gameObject;
-            var obj = NGUITools.AddChild (origin, source);
+            var parent = DialogControl.Instance.gameObject;
+            var prefab = DialogControl.Instance.window.gameObject;
+            var obj = NGUITools.AddChild (parent, prefab);
             var wdw = obj.transform.GetChild(1).gameObject;
 
 			wdw.GetComponentInChildren<UILabel> ().text = text;
@@ -63,9 +63,7 @@ namespace Ralsafen.Ikusei
             int g = (intVal >> 8) & 0xff;
             int b = (intVal >> 0) & 0xff;
 
-            Color color = new Color(r / 255f, g / 255f, b / 255f);
-
-            return color;
+            return new Color(r / 255f, g / 255f, b / 255f);
         }
 
         public static UISprite CloneSprite(GameObject parent, UISprite item, int depth = 5)
@@ -80,7 +78,7 @@ namespace Ralsafen.Ikusei
             clone.height = item.height;
             return clone;
         }
-        public static UISprite CloneSprite2(GameObject parent, UISprite item, int price)
+        public static UISprite CloneSpriteWithPrice(GameObject parent, UISprite item, int price)
         {
             UISprite sp = CloneSprite(parent, item);
             // A 60% sized icon above the parent, with a window showing coins before and after

@@ -35,7 +35,7 @@ namespace Ralsafen.Ikusei
 
         IEnumerator LoadAtlas (GameObject item,int i){
             // Sprite names are 1-based and two-digit: item 0 uses prefix + "01".
-            var idx = string.Format("{0:D2}", i + 1);
+            var num = string.Format("{0:D2}", i + 1);
             var resReq = Resources.LoadAsync<UIAtlas>(AtlasPath);
             while (!resReq.isDone) {
                 yield return null;
@@ -43,7 +43,7 @@ namespace Ralsafen.Ikusei
             UIAtlas atlas = resReq.asset as UIAtlas;
             UISprite sprite = item.transform.FindChild("Icon").GetComponent<UISprite>();
             sprite.atlas = atlas;
-            sprite.spriteName = SpritePrefix + idx;
+            sprite.spriteName = SpritePrefix + num;
             sprite.MakePixelPerfect();
             // Wider icons are scaled to 120 px wide with the same aspect: 240x100 becomes 120x50.
             if (sprite.width > 120) {
@@ -82,10 +82,10 @@ namespace Ralsafen.Ikusei
             if (item.Any()) {
                 item.First().Qty = qty;
             } else {
-                var N = new Have();
-                N.Id = id; 
-                N.Qty = qty;
-                Haves.Add(N);
+                var have = new Have();
+                have.Id = id; 
+                have.Qty = qty;
+                Haves.Add(have);
             }
             Ikusei.Save();
 

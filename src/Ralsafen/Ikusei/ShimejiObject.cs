@@ -166,32 +166,32 @@ public class ShimejiObject : MonoBehaviour
 		
 		var	title	= dialog.transform.GetChild (0).GetComponent<UILabel> ();
 		int	fontsize			= title.fontSize;
-		int	fontwidth			= title.width;
+		int	titleWidth			= title.width;
 		var	texture				= Resources.Load<Texture> (string.Format ("Ikusei/Chr/Tw_simeji_{0:D2}", id));
-		var	sprite				= NGUITools.AddWidget<UITexture> (dialog);
+		var	picture				= NGUITools.AddWidget<UITexture> (dialog);
 		
-		sprite.depth			= 50;
-		sprite.mainTexture		= texture;
-		sprite.MakePixelPerfect ();
+		picture.depth			= 50;
+		picture.mainTexture		= texture;
+		picture.MakePixelPerfect ();
 		
 		// サイズ変更
-		var	org_width	= sprite.width;
-		var	org_height	= sprite.height;
+		var	org_width	= picture.width;
+		var	org_height	= picture.height;
 		// Scales from a 960-pixel-tall layout to the screen, e.g. a 300-pixel image on a 1920-tall
 		// screen becomes 150 widget units.
-		sprite.height	= (int)(org_height * 960F / Screen.height);
-		sprite.width	= (int)(org_width * 960F / Screen.height);
+		picture.height	= (int)(org_height * 960F / Screen.height);
+		picture.width	= (int)(org_width * 960F / Screen.height);
 		// The font size is scaled by the same ratio as the image.
 		title.fontSize			= (int)(title.fontSize * 960F / Screen.height);
-		title.transform.localPosition	= Vector3.up * (- 10 + sprite.height/2F);
+		title.transform.localPosition	= Vector3.up * (- 10 + picture.height/2F);
 		title.depth				= 60;
 		
 		texture				= Resources.Load<Texture> (string.Format ("Ikusei/Chr/Tw_BG_{0:D2}", Data.Model.User.Ikusei.Instance.KankyoId));
 		var	backsp			= NGUITools.AddWidget<UITexture> (dialog);
 		backsp.depth		= 40;
 		backsp.mainTexture	= texture;
-		backsp.height		= sprite.height;
-		backsp.width		= sprite.width;
+		backsp.height		= picture.height;
+		backsp.width		= picture.width;
 		
 		yield return null;	// こうしないとゲームオブジェクトごと消えるのでちょっと待つ
 		
@@ -200,7 +200,7 @@ public class ShimejiObject : MonoBehaviour
 		texture	= null;
 		Resources.UnloadUnusedAssets ();
 		
-		title.width	= sprite.width;
+		title.width	= picture.width;
 		
 		yield return new WaitForSeconds (0.3F);
 		
@@ -218,23 +218,23 @@ public class ShimejiObject : MonoBehaviour
 		// テクスチャをスクリプトに渡す
 		TwitterScript.instance.texture	= tex;
 		
-		var	back2sp			= NGUITools.AddWidget<UITexture> (dialog);
-		back2sp.depth		= 70;
-		back2sp.mainTexture	= tex;
-		back2sp.height		= sprite.height;
-		back2sp.width		= sprite.width;
+		var	capturesp			= NGUITools.AddWidget<UITexture> (dialog);
+		capturesp.depth		= 70;
+		capturesp.mainTexture	= tex;
+		capturesp.height		= picture.height;
+		capturesp.width		= picture.width;
 		float	duration	= 0.15F;
 		// Shrinks or grows the capture from the scaled size back to its pixel size.
-		TweenHeight.Begin (back2sp, duration, org_height);
-		TweenWidth.Begin (back2sp, duration, org_width);
+		TweenHeight.Begin (capturesp, duration, org_height);
+		TweenWidth.Begin (capturesp, duration, org_width);
 		
-		Destroy (sprite.gameObject);
+		Destroy (picture.gameObject);
 		Destroy (backsp.gameObject);
 		
 		title.transform.localPosition	= Vector3.up * 291;
 		title.text				= title.text + "を収穫しました。\nTwitterに投稿して\n追加のハートを受け取りましょう。";
 		title.fontSize			= fontsize;
-		title.width				= fontwidth;
+		title.width				= titleWidth;
 	}
 	
 	void OnTweet ()

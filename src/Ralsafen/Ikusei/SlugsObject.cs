@@ -51,7 +51,7 @@ namespace Ralsafen.Ikusei
             // With no saved quit time the default is now, giving zero elapsed time and no new
             // slugs.
             var quit = PlayerPrefs.GetString("quit", DateTime.Now.ToString());
-            Debug.Log("ログアウト時間" + quit.ToString());
+            Debug.Log("ログアウト時間" + quit);
 
             // なめくじが無い場合、なめくじを出現させる
             int slugQty = Data.Model.User.Ikusei.Instance.Slugs.Count;
@@ -134,7 +134,7 @@ namespace Ralsafen.Ikusei
                 return false;
             }
 
-            var b = false;
+            var ate = false;
 
             // Coin flip picks whether wandering or area mushrooms are tried first, falling back to
             // the other.
@@ -142,29 +142,28 @@ namespace Ralsafen.Ikusei
             {
                 if (SlugsObject.EatFromShimeji(slugs))
                 {
-                    b = true;
+                    ate = true;
                 }
                 else if (SlugsObject.EatFromArea(slugs))
                 {
-                    b = true;
+                    ate = true;
                 }
             }
             else
             {
                 if (SlugsObject.EatFromArea(slugs))
                 {
-                    b = true;
+                    ate = true;
                 }
                 else if (SlugsObject.EatFromShimeji(slugs))
                 {
-                    b = true;
+                    ate = true;
                 }
             }
 
-            if (b)
+            if (ate)
             {
-                var sec = DebugScript.SlugsSec;
-                slugs.Next_Eat_date = slugs.Next_Eat_date.AddSeconds(sec);
+                slugs.Next_Eat_date = slugs.Next_Eat_date.AddSeconds(DebugScript.SlugsSec);
                 return true;
             }
             else
@@ -172,11 +171,11 @@ namespace Ralsafen.Ikusei
                 Debug.Log("食べるしめじが居ない");
                 // Nothing was eatable, so the slug waits for the earliest bed that still has
                 // mushrooms and only finishes growing later.
-                var but = Data.Model.User.Ikusei.Instance._area.Where(a => a.OccurrenceQty > 0).ToList();
-                if (but.Any())
+                var growingAreas = Data.Model.User.Ikusei.Instance._area.Where(a => a.OccurrenceQty > 0).ToList();
+                if (growingAreas.Any())
                 {
-                    but.Sort((x, y) => DateTime.Compare(x.StartTime.AddSeconds(x.CompletionSeconds), y.StartTime.AddSeconds(y.CompletionSeconds)));
-                    var target = but.First();
+                    growingAreas.Sort((x, y) => DateTime.Compare(x.StartTime.AddSeconds(x.CompletionSeconds), y.StartTime.AddSeconds(y.CompletionSeconds)));
+                    var target = growingAreas.First();
                     DateTime date = target.StartTime.AddSeconds(target.CompletionSeconds);
                     Debug.LogFormat("食事：{0}, 成長完了{1}, {2}", slugs.Next_Eat_date, date, slugs.Next_Eat_date < date);
                     // Pushing the meal time forward only when growth ends later makes sure the
@@ -201,7 +200,7 @@ namespace Ralsafen.Ikusei
             if (list.Any())
             {
                 int id = list.First();
-                SlugsObject.AddEated(slugs, id);
+                SlugsObject.AddEaten(slugs, id);
                 Data.Model.User.Ikusei.Instance.Shimeji.Remove(id);
                 Debug.LogFormat("ID{0}：うろうろしているしめじ({1})を食べる", slugs.id, id);
                 return true;
@@ -220,12 +219,12 @@ namespace Ralsafen.Ikusei
                 // eaten, not by the current time.
                 if (slugs.Next_Eat_date >= date)
                 {
-                    var n = KinshoObject.ShimejiType(area);
-                    SlugsObject.AddEated(slugs, n);
+                    var shimejiId = KinshoObject.ShimejiType(area);
+                    SlugsObject.AddEaten(slugs, shimejiId);
                     Debug.Log("pre : " + area.OccurrenceQty.ToString());
                     area.OccurrenceQty--;
                     Debug.Log("next : " + area.OccurrenceQty.ToString());
-                    Debug.LogFormat("ID{0}：エリア{1}の菌床{2}成長後のしめじ({3})を食べる。菌床に残り{4}匹", slugs.id, area.Id + 1, area.KinshoId + 1, n, area.OccurrenceQty);
+                    Debug.LogFormat("ID{0}：エリア{1}の菌床{2}成長後のしめじ({3})を食べる。菌床に残り{4}匹", slugs.id, area.Id + 1, area.KinshoId + 1, shimejiId, area.OccurrenceQty);
                     return true;
                 }
             }
@@ -235,14 +234,13 @@ namespace Ralsafen.Ikusei
         /// <summary>
         /// Tallies eaten mushrooms per id, merging repeats into one entry with a count.
         /// </summary>
-        private static void AddEated(Data.Model.User.Slugs slugs, int id)
+        private static void AddEaten(Data.Model.User.Slugs slugs, int id)
         {
             MonoSingleton<SEManager>.instance.Play(SEType.shrink1);
             var have = slugs.Shimeji.Where(a => a.Id == id);
             if (have.Any())
             {
-                var n = have.First();
-                n.Qty++;
+                have.First().Qty++;
             }
             else
             {
@@ -417,8 +415,7 @@ namespace Ralsafen.Ikusei
                 if (DateTime.Now >= Slugs.Next_Eat_date)
                 {
                     Debug.LogFormat("ID{0}：お食事開始 {1}", Slugs.id, Slugs.Next_Eat_date);
-                    var res = EatFromShimeji2(this);
-                    if (res)
+                    if (EatFromShimejiObject(this))
                     {
                         yield return new WaitForSeconds(2);
                         // The slug's collider stays off while it walks to its target for 2 seconds
@@ -445,7 +442,7 @@ namespace Ralsafen.Ikusei
             }
         }
 
-        private static bool EatFromShimeji2(SlugsObject sobj)
+        private static bool EatFromShimejiObject(SlugsObject sobj)
         {
             var slugs = sobj.Slugs;
             var sobjs = SingletonMonoBehaviour<IkuseiControl>.Instance.GetComponentsInChildren<ShimejiObject>();
@@ -466,19 +463,17 @@ namespace Ralsafen.Ikusei
                 sobj.GetComponent<BoxCollider>().enabled = false;
 
                 Data.Model.User.Ikusei.Instance.Shimeji.Remove(a.id);
-                SlugsObject.AddEated(slugs, a.id);
+                SlugsObject.AddEaten(slugs, a.id);
                 Data.Model.User.Ikusei.Save();
                 Debug.LogFormat("ID{0}：うろうろしているしめじ({1})を食べる", slugs.id, a.id);
 
                 // 移動停止
                 float duration = 2.0f;
                 TweenPosition.Begin(sobj.gameObject, duration, a.transform.localPosition);
-                var delay = duration;
                 // Destroyed when the 2-second walk ends, so the slug reaches it before it goes.
-                Destroy(a.gameObject, delay);
+                Destroy(a.gameObject, duration);
 
-                var sec = DebugScript.SlugsSec;
-                slugs.Next_Eat_date = slugs.Next_Eat_date.AddSeconds(sec);
+                slugs.Next_Eat_date = slugs.Next_Eat_date.AddSeconds(DebugScript.SlugsSec);
                 MonoSingleton<SEManager>.instance.Play(SEType.shrink1);
                 return true;
             }

@@ -58,8 +58,8 @@ public class Zukan : InnerScrollViewBase
 		ee.Animation(i + 1);
 		t.GetComponentInChildren<UILabel>().text = "NO." + num;
 
-		var Data = Ralsafen.Data.Model.Master.Shimeji.Data[i];
-		var shimeji = Ralsafen.Data.Model.User.Ikusei.Instance.Zukan.Where(o => o.Id == Data.id);
+		var data = Ralsafen.Data.Model.Master.Shimeji.Data[i];
+		var shimeji = Ralsafen.Data.Model.User.Ikusei.Instance.Zukan.Where(o => o.Id == data.id);
 		// Undiscovered entries show as a black silhouette and their collider is off, so OnSelect
 		// never opens them.
 		if (shimeji.Any() == false)
@@ -90,9 +90,8 @@ public class Zukan : InnerScrollViewBase
 		int index = t.GetComponent<ItemObject>().index;
 		Ralsafen.Data.Model.Master.Shimeji data = Ralsafen.Data.Model.Master.Shimeji.Data[index];
 
-		GameObject window = SingletonMonoBehaviour<DialogControl>.Instance.gameObject;
-		GameObject dw = DetailWindow;
-		GameObject wnd = NGUITools.AddChild(window, dw);
+		GameObject dialogRoot = SingletonMonoBehaviour<DialogControl>.Instance.gameObject;
+		GameObject wnd = NGUITools.AddChild(dialogRoot, DetailWindow);
 		GameObject center = wnd.transform.GetChild(1).gameObject;
 		// Copies the tapped cell's first child into the window's second child, so the DetailWindow
 		// prefab's child order matters.
@@ -120,7 +119,7 @@ public class Zukan : InnerScrollViewBase
 	}
 
 	protected override GameObject CreateGrid(){
-		var widget = CreateWidget(DragOnlyScrollView.transform.GetChild (0).gameObject);
+		CreateWidget(DragOnlyScrollView.transform.GetChild (0).gameObject);
 		GameObject grid = base.CreateGrid ();
 		grid.transform.localScale = new Vector3(ScreenSize.Aspect * 960f/540, 1, 1);
 		// The caller gets the grid's first child, not the grid itself.

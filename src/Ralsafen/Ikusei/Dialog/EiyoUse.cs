@@ -83,8 +83,8 @@ namespace Ralsafen.Ikusei.Dialog
             if (bo.type == ButtonType.はい)
             {
                 // 使用
-                var now = GetQty(idx) - 1;
-                if(now < 0)
+                var remaining = GetQty(idx) - 1;
+                if(remaining < 0)
                 {
                     DialogControl.CreateWindow(
                         "所持数が足りない。",
@@ -125,21 +125,21 @@ namespace Ralsafen.Ikusei.Dialog
                 ko.CreateUsedEiyoTable();
                 area.ChangeRate3 += eiyo.change_increase_rate * DebugScript.HiryoDebug;
 
-                var k1 = eiyo.shortening_growth_seconds * DebugScript.HiryoDebug;
-                if(k1 > 0)
+                var shorteningPercent = eiyo.shortening_growth_seconds * DebugScript.HiryoDebug;
+                if(shorteningPercent > 0)
                 {
                     var originalSec = KinshoObject.OriginalSeconds(area.KinshoId);
-                    area.CompletionSeconds -= (int)(originalSec * 0.01 * k1);
+                    area.CompletionSeconds -= (int)(originalSec * 0.01 * shorteningPercent);
                 }
 
-                var k2 = eiyo.occurrence_increase_number * DebugScript.HiryoDebug;
-                if(k2 > 0)
+                var occurrenceIncrease = eiyo.occurrence_increase_number * DebugScript.HiryoDebug;
+                if(occurrenceIncrease > 0)
                 {
-                    area.OccurrenceQty += k2;
-                    ko.AddiHalf(k2);
+                    area.OccurrenceQty += occurrenceIncrease;
+                    ko.AddHalf(occurrenceIncrease);
                 }
                 
-                SetQty(idx, now);
+                SetQty(idx, remaining);
                 return;
             }
         }

@@ -63,7 +63,7 @@ namespace Ralsafen.Ikusei.Dialog
                 ButtonType.いいえ | ButtonType.はい, this, "OnBuy",
                 -1);
             
-            DialogControl.CloneSprite2(wt, t.GetChild(0).GetComponent<UISprite>(), Data.Model.Master.Kinsho.Data[idx].price);
+            DialogControl.CloneSpriteWithPrice(wt, t.GetChild(0).GetComponent<UISprite>(), Data.Model.Master.Kinsho.Data[idx].price);
         }
 
         private void OnBuy()

@@ -64,9 +64,7 @@ namespace Ralsafen.Ikusei.Dialog
         {
             this.idx = t.GetComponent<ItemObject>().index;
 
-            var getList = GetList();
-
-            var g = getList[idx];
+            var g = GetList()[idx];
             
             UnityEngine.Debug.logger.LogFormat(UnityEngine.LogType.Log, "OnSelect idx : {0}, プロダクトID : {1}", idx,  g.product_id);
 

@@ -87,8 +87,8 @@ namespace Ralsafen.Data.Model.User
             }
             // Dates round-trip through short date strings in the current culture, which drops the
             // time of day.
-            var prev_date = DateTime.Parse(prev as string);
-            var now_date = DateTime.Parse(now as string);
+            var prev_date = DateTime.Parse(prev);
+            var now_date = DateTime.Parse(now);
 
             // True only if the stored day is today or later, so each id can be tweeted once per
             // calendar day.

@@ -49,8 +49,8 @@ namespace Ralsafen.Data.Model.User
                 {
                     var prev = Got[id].ToShortDateString();
                     var now = DateTime.Now.ToShortDateString();
-                    var prev_date = DateTime.Parse(prev as string);
-                    var now_date = DateTime.Parse(now as string);
+                    var prev_date = DateTime.Parse(prev);
+                    var now_date = DateTime.Parse(now);
 
                     return (prev_date >= now_date);
                 }
