@@ -1,7 +1,7 @@
 using System.IO;
 using Xunit;
 
-/// <summary>Job 20: the debug panel.</summary>
+/// <summary>The debug panel.</summary>
 public class DebugPanelTests {
 	[Fact]
 	public void FiguresGoUpAndDownButNeverBelowZeroAndEveryProductCanBeOwned() {

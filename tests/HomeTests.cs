@@ -1,8 +1,8 @@
-// The home screen's jobs (2 to 5), played from the "home" scene with typed commands; hearts and saved data are prepared in the data folder.
+// The home screen, played from the "home" scene with typed commands; hearts and saved data are prepared in the data folder.
 using System.IO;
 using Xunit;
 
-/// <summary>Jobs 2 to 5: the home screen's buttons, news, song choice and song shop, played through the start's input.</summary>
+/// <summary>The home screen's buttons, news, song choice and song shop, played through the start's input.</summary>
 public class HomeTests {
 	// A first launch with that many hearts.
 	static GameRun WithHearts(int hearts) {

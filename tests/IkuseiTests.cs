@@ -3,7 +3,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>Jobs 11 to 19: the growing game and its encyclopedia, played through the start's input.</summary>
+/// <summary>The growing game and its encyclopedia, played through the start's input.</summary>
 public class IkuseiTests {
 	const int Mask = 1043915;
 	const string Kankyo0 = "\"_kankyo_id\":1043915,\"Kankyo\":[{\"Id\":0,\"Qty\":1}]";

@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>Jobs 6 to 10: the rhythm game and its results, played through the start's input.</summary>
+/// <summary>The rhythm game and its results, played through the start's input.</summary>
 public class RhythmGameTests {
 	const string Start = "wait 1\ntap 68 100\nwait 0.1\nshow\n";
 

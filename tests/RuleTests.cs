@@ -9,7 +9,7 @@ using Xunit;
 using M = Ralsafen.Data.Model.Master;
 using U = Ralsafen.Data.Model.User;
 
-/// <summary>The rules the jobs rest on, called directly in the test's own context.</summary>
+/// <summary>The rules the game rests on, called directly in the test's own context.</summary>
 public class RuleTests {
 	const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
 

@@ -4,7 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using Xunit;
 
-/// <summary>Job 1: the start-up from the title scene, against the server stand-in reached as the proxy.</summary>
+/// <summary>The start-up from the title scene, against the server stand-in reached as the proxy.</summary>
 public class TitleTests {
 	const string Greeting = "\"お誕生日おめでとうございます！\"";
 	const string ErrorOK = "click ConnectionWindow/ErrorWindow/Buttons/OK\n";
